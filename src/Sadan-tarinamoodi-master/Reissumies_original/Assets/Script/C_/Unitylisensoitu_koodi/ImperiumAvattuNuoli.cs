@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ImperiumAvattuNuoli : MonoBehaviour{
+
+	void Awake () {
+		if(PlayerPrefs.HasKey("ImperiumissaVierailtu"))	Destroy(gameObject);
+	}
+}

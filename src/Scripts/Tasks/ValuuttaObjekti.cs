@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class ValuuttaObjekti
+{
+	public Text[] valuuttatekstit;
+	
+	public Image[] valuuttakuvat;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KauppaObj : MonoBehaviour {
+
+	public Transform tr;
+	public int avattavaYLevel;
+
+}
