@@ -110,6 +110,7 @@ public enum VarastoSisustusTyypit
     vasenVarasto,
     lattia,
     seina,
-    taulu
+    taulu,
+    pooliTikkaine
 }
 #endregion

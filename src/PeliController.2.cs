@@ -302,28 +302,6 @@ public partial class PeliController : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator OstaHuone() {
-		int huoneHinta = (int)tc.LaskeHuoneenHinta();
-		int ostettavaNro = tc.nHuoneNro;
-		
-		AvaaIkkunaYN("Buy a room for\n" + MuotoileRaha(huoneHinta) + " coins?");
-		while( YNVastaus == 0 ) yield return new WaitForSeconds(0);
-		if( YNVastaus == 1 ) AvaaHuoneObjektit(false);
-		else {
-			if( slices >= huoneHinta ) {
-				slices -= huoneHinta;
-				LisaaRahaaKaytetty(huoneHinta);
-				PaivitaTekstit();
-				tc.OstaHuone(ostettavaNro);
-				HuoneOstettuJutut();
-			}
-			else {
-				AvaaIkkuna("You don't have\nenough coins\nto do that.");
-				AvaaHuoneObjektit(false);
-			}
-		}
-	}
-	
 	IEnumerator lataaKerros(bool vclla) {
 		long kerrosHinta = 0;
 		string kysymys = null;

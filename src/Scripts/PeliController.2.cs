@@ -340,8 +340,8 @@ public partial class PeliController:MonoBehaviour{
 	}
 
 	
-	public virtual void AvaaSubGUI1(bool avataan){
-		subGUI1.SetActive(avataan);
+	public virtual void AvaaSubGUI1(bool kauppaVisible){
+		subGUI1.SetActive(kauppaVisible);
 	}
 	
 
@@ -584,12 +584,12 @@ public partial class PeliController:MonoBehaviour{
 		}
 	}
 	
-	public virtual void AvaaPrestigeUI(bool avaa){ //avaa prestigeui
-		prestigeUI.SetActive(avaa);
-		if(avaa){ //avataan sivu 2
+	public virtual void AvaaPrestigeUI(bool ottopreVarmistus){ //avaa prestigeui
+		prestigeUI.SetActive(ottopreVarmistus);
+		if(ottopreVarmistus){ //avataan sivu 2
 			AvaaPrestigeSivu(2);
 		}
-		if(avaa) //liikuta kamera paikalleen!
+		if(ottopreVarmistus) //liikuta kamera paikalleen!
 			cc.tila = 0;
 		else
 			cc.tila = 7;

@@ -190,8 +190,9 @@ public partial class TyontekijaController : MonoBehaviour
         taskvalo.SetActive(avaa);
     }
 
-    public void NotificationValotPaalle(bool avaa)
+    public void NotificationValotPaalle(bool onkoSailyt)
     {
+        bool avaa = onkoSailyt;
         huonevaloSr.enabled = avaa;
         imperiumvaloSr.enabled = avaa;
         taskvaloSr.enabled = avaa;

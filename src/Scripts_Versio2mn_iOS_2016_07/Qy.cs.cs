@@ -20,6 +20,13 @@ public class qy : MonoBehaviour {
 		StartCoroutine(Liiku());
 	}
 
+	public virtual void Anim() {
+	}
+
+	public virtual IEnumerator AloitaLiike() {
+		yield return StartCoroutine(Liiku());
+	}
+
 	public virtual void KaynnistaMehustus() {
 		StartCoroutine (LiikuMehustus ());
 	}

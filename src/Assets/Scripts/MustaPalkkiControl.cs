@@ -79,7 +79,7 @@ public class SpriteUVLiike : MonoBehaviour
 	}
 }
 [Serializable]
-public class Suihkukone : LiikkuvaASprite
+public class Suihkukone : qy
 {
 	[Space(15)]
 	public Sprite[] koneSpritet;

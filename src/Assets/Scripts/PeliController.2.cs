@@ -311,7 +311,7 @@ public partial class PeliController : MonoBehaviour
             LisaaVCKaytetty(temp);
             PaivitaTekstit();
 
-            tc.RefreshTyontekijat();
+            tc.TyontekijaRefresh();
         }
         else
         {

@@ -6,11 +6,11 @@ using UnityEngine;
 
 public partial class TyontekijaController : MonoBehaviour
 {
-    internal sealed partial class nq : GenericGenerator<WaitForSeconds>
+    internal sealed partial class LayerinMuutosGenerator : GenericGenerator<WaitForSeconds>
     {
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.nq.Enumerator(beg, beh, bei, bej);
+            return new TyontekijaController.LayerinMuutosGenerator.Enumerator(ihminen, nro, saavutaankoToihin, controller);
         }
 
         [Serializable]

@@ -247,25 +247,6 @@ public partial class PeliController : MonoBehaviour
             OnSpecialOfferLopussa();
     }
 
-    IEnumerator HankiLisaaVC(int hinta)
-    {
-        AvaaIkkunaYN("You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?");
-        while (YNVastaus == 0)
-            yield return new WaitForSeconds(0);
-
-        if (YNVastaus == 1)
-            yield break;
-
-        if (hinta <= 280)
-            OstoPyynto(2);
-        else if (hinta <= 600)
-            OstoPyynto(3);
-        else if (hinta <= 2000)
-            OstoPyynto(4);
-        else
-            OstoPyynto(5);
-    }
-
     IEnumerator VaihdaRuokalista()
     {
         if (!ruokaListaObj.activeInHierarchy)

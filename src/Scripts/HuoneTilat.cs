@@ -1,0 +1,8 @@
+using System;
+
+// Room state numbers of TyontekijaController.HaeNHuoneTila(); Varasto = 3 as in
+// the readable twin (Assets/PeliController.cs: HaeNHuoneTila() == 3).
+[Serializable]
+public enum HuoneTilat {
+    Varasto = 3
+}

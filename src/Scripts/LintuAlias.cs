@@ -1,0 +1,7 @@
+using System;
+
+// A kind of bird of LintuControl.lintuAliakset; tn = chance to be picked.
+[Serializable]
+public class LintuAlias {
+	public float tn;
+}
