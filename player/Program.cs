@@ -15,7 +15,8 @@ static class Program
 		string line;
 		while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
 		{
-			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			// words are split on spaces; a name with a space is written in double quotes: show "Main Camera"
+			string[] w = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line.Trim());
 			try

@@ -124,18 +124,22 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)), new Vector3(0f, 0f, 1f)); }
 	}
 
-	// No input device: nothing is pressed or touched (the player taps objects by name instead).
+	// No input device: the player's `click` is the only press (mouse button 0 goes down in the frame after
+	// OnMouseDown and up in the frame after OnMouseUp); nothing is touched.
 	public static class Input
 	{
+		internal static int downFrame = -1, upFrame = -1;
+		internal static bool held;
+
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static int touchCount { get { return 0; } }
 
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && held; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == downFrame; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == upFrame; }
 	}
 
 	public static class Screen
