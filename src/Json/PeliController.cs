@@ -316,7 +316,7 @@ public partial class PeliController : MonoBehaviour
     {
         kaverivalintaikkuna.SetActive(avaa);
 
-        VaihdaIkkunaTila( avaa ? IkkunaTilat.KaverivalintaIkkuna : IkkunaTilat.Friends );
+        VaihdaIkkunaTila( avaa ? IkkunaTilat.FriendsValinta : IkkunaTilat.Friends );
 
         isoCollider.SetActive(avaa);
         if (avaa) KaverivalintaIkkunaSivu(0);

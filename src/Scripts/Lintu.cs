@@ -69,8 +69,8 @@ public class Lintu : MonoBehaviour {
 
 	public virtual void OnLintuPainettu() {
 		if (tila != LintuTilat.lentaaKohteeseen && tila != LintuTilat.laskeutunut) return;
-		pc.OnLintuPainettu(tr.position, vcLintu);
 		StopAllCoroutines();
 		StartCoroutine(LennaPois());
+		pc.OnLintuPainettu(tr.position, vcLintu);
 	}
 }

@@ -76,7 +76,7 @@ public partial class PeliController : MonoBehaviour
 			AsetaDailyRewardsLaatikko(putki);
 			StartCoroutine(TarkastaDailyTask());
 		}
-		tc.TyontekijaRefresh(); // a new hire list (RefreshAikaTeksti counts down to it)
+		uudetTyontekijat = true; // a new hire list when the hire view opens next (AvaaTyo; RefreshAikaTeksti counts down to it)
 	}
 
 	public virtual void TarkastaAikaSeuraavaanPaivaan() { //PaivaJatkuu: the day change at the next midnight

@@ -129,6 +129,7 @@ public partial class TyontekijaController : MonoBehaviour
 			kerrokset++;
 			SpawnaaKerros();
 		}
+		tutorialPalkattu = PlayerPrefs.HasKey("TutorialPalkattu"); // the free first hire is used (the saved hire list shows prices)
 		viestitAlustettu = true;
 		StartCoroutine(TutorialSormet());
 	}
@@ -162,6 +163,10 @@ public partial class TyontekijaController : MonoBehaviour
 		Transform tyoTr = omatTyonTekijat[tyoNro].transform;
 		tyoTr.position = new Vector3(paikka.x, paikka.y, tyoTr.position.z);
 		RandLiike(paikka.x, tyoNro);
+
+		// the tutorial's "Wait for X to arrive" ends here: next "Skip X's work" (PoisKavely goes on to step 12)
+		if (!jatketaan && pc.tutorial == 11 && pc.subTutorial == 0)
+			pc.SeuraavaVaihde();
 	}
 
 	public virtual void JatkaNormaalisti(int huoneNro)

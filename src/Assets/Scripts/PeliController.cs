@@ -299,7 +299,7 @@ public partial class PeliController : MonoBehaviour {
 				}
 			}
 			
-			for(i = 1;i < powerupUpgrades.Length;i++) {
+			for(i = 0;i < powerupUpgrades.Length;i++) {
 				powerupUpgrades[i].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup"+i));
 				
 				if(i > 0) {

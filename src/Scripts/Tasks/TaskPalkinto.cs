@@ -9,10 +9,6 @@ public class TaskPalkinto
 	
 	public long xp;
 	
-	public TaskPalkinto()
-	{
-	}
-	
 	public TaskPalkinto(long _kolikko, int _vc, long _xp)
 	{
 		kolikko = _kolikko;

@@ -1,0 +1,123 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The platform services through the game's own code: the store, the rewarded video, the friends list and server.
+public class ServicesTests
+{
+	// A returning player (tutorial done), so no tutorial step holds the dialogs.
+	static PeliController Peli()
+	{
+		string prefs = Game.Start();
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", 1);
+		PlayerPrefs.Save();
+		Game.Start(prefs, true);
+		Engine.Run(1.5f);
+		return Game.Get<PeliController>("PeliController");
+	}
+
+	[Fact]
+	public void BuyingVirtualCardsGrantsNothingWhileUnpaid()
+	{
+		PeliController pc = Peli();
+		Game.Get<PurchaseService>("PeliController");
+		int ennen = pc.setelit;
+
+		pc.OstoPyynto(1);
+		Engine.Run(2f);
+
+		Assert.Equal(ennen, pc.setelit);
+		Assert.False(PlayerPrefs.HasKey("OnOstettu"));
+		Assert.False(pc.OnkoIkkunaAuki());
+	}
+
+	[Fact]
+	public void BuyingVirtualCardsGrantsTheProductWhenTheStoreAnswersPaid()
+	{
+		PeliController pc = Peli();
+		Game.Get<PurchaseService>("PeliController");
+		int[] ostettavatVC = (int[])typeof(PeliController).GetField("ostettavatVC", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pc);
+		int ennen = pc.setelit;
+
+		PurchaseService.VastaaMaksettu = true;
+		try
+		{
+			pc.OstoPyynto(2);
+			Engine.Run(2f);
+		}
+		finally { PurchaseService.VastaaMaksettu = false; }
+
+		Assert.Equal(ennen + ostettavatVC[2], pc.setelit);
+		Assert.Equal(1, PlayerPrefs.GetInt("OnOstettu", 0));
+		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
+	}
+
+	[Fact]
+	public void RewardedVideoThatCannotBeShownGivesNothing()
+	{
+		PeliController pc = Peli();
+		Game.Get<AdsService>("PeliController");
+		int ennen = pc.setelit;
+
+		pc.StartCoroutine(pc.VideoMainosLuottokorttiin());
+		Engine.Run(1f);
+		pc.AsetaYNVastaus(true);
+		Engine.Run(2f);
+
+		Assert.Equal(ennen, pc.setelit);
+		Assert.Equal(0, PlayerPrefs.GetInt("TunninKatsotutVideot", 0));
+		Assert.Equal("There's no video ad\navailable at this time :(", Engine.FindAny("tausta_teksti").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
+	public void FriendRecordFromTheServerIsParsedIntoTheList()
+	{
+		Peli();
+		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
+
+		Game.Get<PeliController>("PeliController").VastaanotaOmatTiedot("k7|Pekka|3,0,5|1,2,3|12|4|1|2#1#0\n");
+
+		Assert.Single(fc.kaverit);
+		Assert.Equal("k7", fc.kaverit[0].HaeID());
+		Assert.Equal("Pekka", fc.kaverit[0].nimi);
+		Assert.Equal(new[] { 1, 2, 3 }, fc.kaverit[0].vKoodi);
+		Assert.Equal(2, fc.kaverit[0].elainLevel);
+		Assert.Equal(1, fc.kaverit[0].giftattu);
+		Assert.True(fc.OnkoKaverina("Pekka"));
+	}
+
+	[Fact]
+	public void GiftTimerRunsOutAndTheGiftsCanBeSentAgain()
+	{
+		PeliController pc = Peli();
+		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
+		fc.giftienLahetysVali = 3;
+		pc.VastaanotaOmatTiedot("k7|Pekka|3|1|12|4|1|2");
+
+		pc.LahetaKaikilleGifts();
+		fc.TallennaTiedot();
+		Assert.Equal(3, PlayerPrefs.GetInt(FriendsControl.giftAjastinKey));
+		Assert.False(fc.lahetaGiftsNappi.activeSelf);
+		Engine.Run(5f);
+
+		Assert.True(fc.lahetaGiftsNappi.activeSelf);
+		Assert.False(PlayerPrefs.HasKey(FriendsControl.giftAjastinKey));
+	}
+
+	[Fact]
+	public void UnreachableFriendsServerIsReported()
+	{
+		PeliController pc = Peli();
+		Game.Get<FriendsServer>("PeliController");
+
+		pc.KayttajanNimeaminenValmis("Pekka");
+		pc.StartCoroutine(pc.HyvaksyKayttajanimi());
+		Engine.Run(1f);
+		pc.AsetaYNVastaus(true);
+		Engine.Run(2f);
+
+		Assert.False(PlayerPrefs.HasKey("OmaID"));
+		Assert.Equal("Couldn't connect to\nthe server.\n\nPlease try again later!", Engine.FindAny("tausta_teksti").GetComponent<TextMesh>().text);
+	}
+}
