@@ -1,15 +1,16 @@
 using UnityEngine;
 using System.Collections;
 
-// Spin 2 Win -onnenpyörä ("OnnenPyoraManager"). PeliController.LataaOnnenPyora kertoo kolikkokertoimen ja pelaajan
-// virtual cardit (AsetaYmparistoKerroin). "PanosNappi" vaihtaa panosta (MuutaPanos) niihin, joihin on varaa, "SpinNappi"
-// pyöräyttää (AloitaPyoritys): panos otetaan virtual cardeina (pc.HyvaksyOnnenpyoraPanos), pyörä pysähtyy satunnaiselle
-// lohkolle ja lohkon voitto maksetaan pc.LopetaOnnenPyoraWrapper:lla (negatiivinen arvo = virtual cardeja).
+// Spin 2 Win -onnenpyörä ("OnnenPyoraManager"). Pienin panos (2 VC) on maksettu, kun pyörä ostettiin kaupasta
+// ("Play Spin 2 win?"); PeliController.LataaOnnenPyora kertoo kolikkokertoimen ja pelaajan jäljellä olevat virtual cardit
+// (AsetaYmparistoKerroin). "PanosNappi" nostaa panosta (MuutaPanos) niihin, joihin on varaa, "SpinNappi" pyöräyttää
+// (AloitaPyoritys): korotus otetaan virtual cardeina (pc.HyvaksyOnnenpyoraPanos), pyörä pysähtyy satunnaiselle lohkolle
+// ja lohkon voitto maksetaan pc.LopetaOnnenPyoraWrapper:lla (negatiivinen arvo = virtual cardeja).
 // Yksi pyöräytys pyörää kohden; seuraava pyörä ostetaan taas kaupasta.
 [System.Serializable]
 public class OnnenPyoraManager : MonoBehaviour {
 
-	public int[] panokset = new int[] {2, 5, 10, 25};	//virtual cardeja
+	public int[] panokset = new int[] {2, 5, 10, 25};	//virtual cardeja; ensimmäinen maksettiin ostaessa
 	//lohkon voitto yhtä panostettua virtual cardia kohden: kolikoita (x kolikkokerroin) tai virtual cardeja
 	public int[] lohkoVoitot = new int[] {2500, 5000, 1, 2500, 10000, 2500, 2, 1500};
 	public bool[] lohkoOnkoVC = new bool[] {false, false, true, false, false, false, true, false};
@@ -42,7 +43,7 @@ public class OnnenPyoraManager : MonoBehaviour {
 	public virtual void MuutaPanos() {
 		if (!valmiina || pyorii) return;
 		panosInd = (panosInd + 1) % panokset.Length;
-		if (panokset[panosInd] > setelit) panosInd = 0;	//isompaan ei ole varaa: takaisin pienimpään
+		if (HaeKorotus() > setelit) panosInd = 0;	//isompaan ei ole varaa: takaisin pienimpään
 		PaivitaPanosTeksti();
 	}
 
@@ -52,12 +53,18 @@ public class OnnenPyoraManager : MonoBehaviour {
 
 	public virtual void AloitaPyoritys() {
 		if (!valmiina || pyorii) return;
-		int panos = panokset[panosInd];
-		if (panos > setelit) return;
+		int korotus = HaeKorotus();
+		if (korotus > setelit) return;
 		pyorii = true;
-		setelit -= panos;
-		pc.HyvaksyOnnenpyoraPanos(panos);
-		StartCoroutine(Pyorita(panos, UnityEngine.Random.Range(0, lohkoVoitot.Length)));
+		if (korotus > 0) {
+			setelit -= korotus;
+			pc.HyvaksyOnnenpyoraPanos(korotus);
+		}
+		StartCoroutine(Pyorita(panokset[panosInd], UnityEngine.Random.Range(0, lohkoVoitot.Length)));
+	}
+
+	public virtual int HaeKorotus() {	//mitä valittu panos maksaa ostaessa maksetun lisäksi
+		return panokset[panosInd] - panokset[0];
 	}
 
 	public virtual IEnumerator Pyorita(int panos, int lohko) {

@@ -132,6 +132,7 @@ public partial class TyontekijaController : MonoBehaviour
 		tutorialPalkattu = PlayerPrefs.HasKey("TutorialPalkattu"); // the free first hire is used (the saved hire list shows prices)
 		viestitAlustettu = true;
 		StartCoroutine(TutorialSormet());
+		InvokeRepeating("RandPuhe", 15f, 15f); // now and then a working worker says something
 	}
 
 	// WORK: walk in, work, walk out

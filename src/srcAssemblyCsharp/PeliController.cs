@@ -79,11 +79,11 @@ public partial class PeliController : MonoBehaviour
 		LoopClamp dlt = (LoopClamp) GameObject.Find("dailyrewardsteksti").GetComponent(typeof(LoopClamp));
 		dlt.AsetaVariA(0);
 		if(paiviaPelattuPutkeen > 5){
-			if(paiviaPelattuPutkeen % 5 == 0){
+			if(paiviaPelattuPutkeen % 6 == 5){
 				paiviaPelattuPutkeen = 5;
 			}
 			else{
-				paiviaPelattuPutkeen = paiviaPelattuPutkeen % 5 - 1;
+				paiviaPelattuPutkeen = paiviaPelattuPutkeen % 6;
 			}
 		}
 		for(int i=0; i<paiviaPelattuPutkeen; i++){

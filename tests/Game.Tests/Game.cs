@@ -14,6 +14,7 @@ public static class Game
 		if (!keepPrefs && File.Exists(prefsFile)) File.Delete(prefsFile);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsFile);
 		Engine.Reset();
+		UnityEngine.Random.InitState(1);
 		Engine.LoadScene("peli");
 		Engine.Frame();
 		return prefsFile;
