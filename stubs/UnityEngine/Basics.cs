@@ -28,12 +28,12 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get { return Engine.sceneName; } }
-		public static int loadedLevel { get { return 0; } }
+		public static int loadedLevel { get { return Engine.levelIndex; } }
 		public static int targetFrameRate = 30;
 		public static bool runInBackground;
 		public static string persistentDataPath { get { return Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.FilePath)); } }
-		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.sceneName); }
-		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
+		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
+		public static void LoadLevel(string name) { Engine.RequestLoad(name == "peli" ? 0 : -1); }
 		public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
 		public static void Quit() { Engine.quitRequested = true; }
 	}
@@ -125,13 +125,13 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get { return Engine.sceneName; } }
-		public int buildIndex { get { return 0; } }
+		public int buildIndex { get { return Engine.levelIndex; } }
 	}
 
 	public static class SceneManager
 	{
-		public static void LoadScene(int index) { Engine.RequestLoad(Engine.sceneName); }
-		public static void LoadScene(string name) { Engine.RequestLoad(name); }
+		public static void LoadScene(int index) { Engine.RequestLoad(index); }
+		public static void LoadScene(string name) { Engine.RequestLoad(name == "peli" ? 0 : -1); }
 		public static Scene GetActiveScene() { return new Scene(); }
 	}
 }

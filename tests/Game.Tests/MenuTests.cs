@@ -34,6 +34,8 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("KaveriGiftOtettuk7"));
 		Assert.Equal(0, fc.kaverit[0].giftattu);
 		Assert.True(pc.slices > kolikot || pc.setelit > vc);
+		Assert.Equal("Connection error!", Teksti("tausta_teksti")); // the server did not hear of it
+		Engine.Click("Continue_nappi", "OnMouse");
 
 		pc.OnKaveriKohtaPainettu(0); // no gift now: the friend's window
 		Assert.True(pc.kaverivalintaikkuna.activeSelf);
@@ -173,6 +175,11 @@ public class MenuTests
 		Engine.Click("MenuNappi", "OnMouse");
 		Engine.Run(0.5f);
 		Assert.Equal(IkkunaTilat.eiMikaan, pc.ikkunatila);
+		Engine.Click("ylaPalkkiCoinsTarkastelu", "OnMouse"); // the top bar's shortcut opens the menu at the exchange page
+		Engine.Run(0.5f);
+		Assert.True(pc.alaMenut[4].activeSelf);
+		Engine.Click("MenuNappi", "OnMouse");
+		Engine.Run(0.5f);
 
 		Transform kamera = GameObject.Find("Main Camera").transform;
 		Engine.Click("NuoliVasen", "OnMouse");

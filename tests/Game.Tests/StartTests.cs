@@ -48,7 +48,7 @@ public class StartTests
 	{
 		string prefs = Game.Start();
 		foreach (var (avain, arvo) in new[] { ("Tutorial", 50), ("Level", 5), ("Exp", 5100), ("Slices", 12345), ("Setelit", 7),
-			("Ymparistolevel", 1), ("ElainLevel", 2), ("KauppaCPM1", 3), ("KauppaPowerup1", 2), ("KauppaYmparisto0", 2), ("KolikoitaHeitetty", 321) })
+			("Ymparistolevel", 1), ("ElainLevel", 2), ("KauppaCPM1", 3), ("KauppaPowerup0", 1), ("KauppaPowerup1", 2), ("KauppaYmparisto0", 2), ("KolikoitaHeitetty", 321) })
 			PlayerPrefs.SetInt(avain, arvo);
 		PlayerPrefs.Save();
 
@@ -64,6 +64,7 @@ public class StartTests
 		Assert.Equal(2, pc.elainlevel);
 		Assert.Equal(3, pc.cpmUpgrades[1].level);
 		Assert.Equal(10 + 20 + 40, pc.slicesMin);              // the recycling levels bought: coins a minute
+		Assert.Equal(1, pc.powerupUpgrades[0].level);          // the duration upgrade is saved as "KauppaPowerup0" too
 		Assert.Equal(2, pc.powerupUpgrades[1].level);
 		Assert.Equal(2, pc.ymparistoUpgrades[0].level);
 		Assert.Null(GameObject.Find("TutorialSormi"));          // the finished tutorial's finger is gone

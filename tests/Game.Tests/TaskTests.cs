@@ -118,4 +118,20 @@ public class TaskTests
 		Assert.NotEqual(eilinen.tyyppi, uusi.tyyppi);
 		Assert.Equal(0L, uusi.nPisteet);
 	}
+
+	[Fact]
+	public void PasserByBringsSideTaskThatIsTakenOnYes()
+	{
+		PeliController pc = Palaava(out _);
+		pc.CancelInvoke("ArvoTask");
+		pc.ArvoTask(); // its timer's call: the next passer-by brings the task
+		for (int i = 0; i < 30 * 60 && GameObject.Find("TaskKupla") == null; i++) Engine.Frame();
+		Engine.Click("TaskKuplaMouse", "OnMouse");
+		Engine.Run(0.5f);
+		Engine.Click("TaskKylla", "OnMouse");
+		Engine.Run(0.5f);
+		Assert.Equal(pc.sivutaskit[pc.nSideTask].tyyppi, pc.HaeSuoritettavaTask(1).tyyppi);
+		Assert.Equal(pc.nSideTask, PlayerPrefs.GetInt("TaskInd1"));
+		Assert.Null(GameObject.Find("TaskKupla"));
+	}
 }

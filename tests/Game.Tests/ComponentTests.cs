@@ -1,0 +1,249 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The game's own components (tutorial finger, power-up timer, rename keyboard, birds) and the minigames
+// (wheel of fortune, Virtual-Stack, Jumping Jack, pong paddle) through the game's own code.
+public class ComponentTests
+{
+	static PeliController Peli()
+	{
+		Game.Start();
+		return Game.Get<PeliController>("PeliController");
+	}
+
+	static string IkkunanTeksti() { return Game.Get<TextMesh>("tausta_teksti").text; }
+
+	// ---- J7 power-ups ----
+
+	static PowerupControl Powerup(PeliController pc, int aika)
+	{
+		pc.tutorial = 50;
+		PowerupControl puc = Game.Get<PowerupControl>("powerup");
+		puc.pUps = new PowerUP[] { new PowerUP(), new PowerUP(), new PowerUP(), new PowerUP { nimi = "Xp-boost", aika = aika } };
+		typeof(PowerupControl).GetField("seuraavaPowerup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(puc, 3);
+		puc.puTila = puTilat.liikkuu;
+		puc.OnMouseDown();	// the balloon is tapped
+		return puc;
+	}
+
+	[Fact]
+	public void PowerupEndsWhenItsTimerRunsOut()
+	{
+		PeliController pc = Peli();
+		PowerupControl puc = Powerup(pc, 3);
+
+		Engine.Run(2f);
+		Poweruplaskin laskin = Assert.Single(puc.iLaskimet);
+		Assert.True(puc.pUps[3].paalla);
+		Assert.Equal("0:01", laskin.aikaTeksti.text);
+
+		Engine.Run(1.5f);
+		Assert.False(puc.pUps[3].paalla);
+		Assert.Empty(puc.iLaskimet);
+		Assert.False(laskin);
+	}
+
+	[Fact]
+	public void TimeAwayShortensTheRunningPowerup()
+	{
+		PeliController pc = Peli();
+		PowerupControl puc = Powerup(pc, 60);
+		Engine.Run(2f);
+		Assert.Single(puc.iLaskimet);
+
+		puc.PaivitaAikaero(57, true);
+		Engine.Run(1.5f);
+
+		Assert.False(puc.pUps[3].paalla);
+		Assert.Empty(puc.iLaskimet);
+	}
+
+	// ---- J34 birds ----
+
+	[Fact]
+	public void BirdLandsOnAFreePointAndATapPays()
+	{
+		PeliController pc = Peli();
+		pc.tutorial = 50;
+		LintuControl lc = Game.Get<LintuControl>("LintuControl");
+		lc.LahetaLintu();
+		Lintu lintu = Game.Get<Lintu>("Lintu0");
+		lintu.vcLintu = true;
+
+		Engine.Run(5f);
+		Assert.Equal(LintuTilat.laskeutunut, lintu.tila);
+		Assert.Contains(lintu.HaeKohdePiste(), lc.pysahdysPisteet);
+		Assert.True(lintu.transform.position == lintu.HaeKohdePiste());
+
+		int ennen = pc.setelit;
+		Engine.Click("Lintu0", null);
+		Assert.Equal(LintuTilat.lentaaPois, lintu.tila);
+		Engine.Click("Lintu0", null);	// a bird flying off pays no more
+		Engine.Run(6f);
+
+		Assert.Equal(ennen + 1, pc.setelit);
+		Assert.False(lintu);
+	}
+
+	// ---- J38 tutorial finger ----
+
+	[Fact]
+	public void TutorialFingerPointsAtTheStreetAndFadesOutAfterThreeCoins()
+	{
+		PeliController pc = Peli();
+		Engine.Run(0.5f);
+		Assert.Equal(1, pc.tutorial);
+		Transform sormi = Game.Get<Transform>("TutorialSormi");
+		Assert.True(sormi.position == new Vector3(0.52f, -2.48f, sormi.position.z));
+
+		for (int i = 0; i < 4; i++) pc.KolikkoPerilla();
+		Engine.Run(1f);
+
+		Assert.Equal(0f, Game.Get<SpriteRenderer>("TutorialSormi").color.a);
+		Assert.Equal(1, pc.tutorial);
+	}
+
+	// ---- J11 wheel of fortune ----
+
+	[Fact]
+	public void SpinTakesTheStakeAndPaysTheSegmentItStopsOn()
+	{
+		PeliController pc = Peli();
+		pc.setelit = 10;
+		OnnenPyoraManager pyora = Game.Get<OnnenPyoraManager>("OnnenPyoraManager");
+		pyora.AsetaYmparistoKerroin(new int[] { 3, 10 });
+		pyora.MuutaPanos();
+
+		pyora.AloitaPyoritys();	// the 2 VC of the purchase are paid: the stake of 5 takes 3 more
+		pyora.AloitaPyoritys();	// a second spin while it turns takes nothing
+		Assert.Equal(7, pc.setelit);
+		Engine.Run(6.5f);
+
+		string teksti = IkkunanTeksti();
+		Assert.Contains(Enumerable.Range(0, pyora.lohkoVoitot.Length).Select(l => pyora.HaeVoitto(l, 5)), v => teksti == (v < 0
+			? "Congratulations,\n\nyou won " + Tietoja.MuotoileRahamaaraLong(-v) + "\nvirtual cards!"
+			: "Congratulations,\n\nyou won\n" + Tietoja.MuotoileRahamaaraLong(v) + " Coins!"));
+		pyora.AloitaPyoritys();	// one spin a wheel
+		Assert.Equal(7, pc.setelit);
+	}
+
+	[Fact]
+	public void StakeStepsOnlyThroughStakesThePlayerCanPay()
+	{
+		Peli();
+		OnnenPyoraManager pyora = Game.Get<OnnenPyoraManager>("OnnenPyoraManager");
+		pyora.AsetaYmparistoKerroin(new int[] { 1, 3 });
+		Assert.Equal("Bet: 2 VC", pyora.panosTeksti.text);
+		pyora.MuutaPanos();
+		Assert.Equal("Bet: 5 VC", pyora.panosTeksti.text);
+		pyora.MuutaPanos();
+		Assert.Equal("Bet: 2 VC", pyora.panosTeksti.text);
+		Assert.Equal(-10L, pyora.HaeVoitto(6, 5));
+		Assert.Equal(2500L * 5 * 1, pyora.HaeVoitto(0, 5));
+	}
+
+	// ---- J13 Virtual-Stack ----
+
+	[Fact]
+	public void StackToTheMinorRowAndClaimTheMinorPrize()
+	{
+		PeliController pc = Peli();
+		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);	// the game ends in the library, seen before
+		StackerManager stacker = Game.Get<StackerManager>("StackerManager");
+		stacker.AsetaYmparistoLevel(0);
+
+		for (int i = 0; i < stacker.minorRivi; i++) stacker.PysaytaRivi();	// the rows do not move between the taps
+		Assert.Equal(StackerManager.StackerTilat.minorValinta, stacker.tila);
+		stacker.ClaimMinorPrize();
+		Engine.Frame();
+
+		Assert.Equal(1, PlayerPrefs.GetInt("Minorvoitot0"));
+		Assert.Equal("Congratulations,\nyou won\n" + pc.MuotoileRahaL(stacker.minorPalkinnot[0]) + " Coins!", IkkunanTeksti());
+	}
+
+	[Fact]
+	public void BlocksOffTheRowBelowFallAndAMissEndsTheGame()
+	{
+		Peli();
+		StackerManager stacker = Game.Get<StackerManager>("StackerManager");
+		stacker.AsetaYmparistoLevel(0);
+		stacker.PysaytaRivi();				// row 0: columns 0-2
+		Engine.Run(0.6f);					// row 1 moves two steps: columns 2-4
+		stacker.PysaytaRivi();
+		Assert.Contains("..#....", Game.Get<TextMesh>("StackerManager").text);
+		Engine.Run(0.25f);					// row 2 (one block) moves one step: column 1, nothing below
+		stacker.PysaytaRivi();
+
+		Assert.Equal(StackerManager.StackerTilat.loppu, stacker.tila);
+		Assert.Equal(2, stacker.rivi);
+	}
+
+	[Fact]
+	public void MajorPrizeIsWonOncePerChallengeAndTheNextChallengeFollows()
+	{
+		PeliController pc = Peli();
+		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
+		PlayerPrefs.SetInt("Majorvoitot0", 1);
+		PlayerPrefs.SetInt("Minorvoitot1", 1);
+		StackerManager stacker = Game.Get<StackerManager>("StackerManager");
+		stacker.AsetaYmparistoLevel(2);
+		Assert.Equal(1, stacker.haaste);
+
+		for (int i = 0; i < stacker.korkeus; i++) stacker.PysaytaRivi();	// minor prize already taken: no stop at the minor row
+		Assert.Equal(StackerManager.StackerTilat.majorValinta, stacker.tila);
+		stacker.ClaimMajorPrize();
+		Engine.Frame();
+
+		Assert.Equal(1, PlayerPrefs.GetInt("Majorvoitot1"));
+		Assert.Equal("Congratulations,\nyou won\n" + pc.MuotoileRahaL(stacker.majorPalkinnot[1] * stacker.ymparistoKertoimet[2]) + " Coins!", IkkunanTeksti());
+	}
+
+	// ---- J15 Jumping Jack ----
+
+	[Fact]
+	public void JumpingJackScoresAJumpedObstacleEndsOnAHitAndKeepsTheBest()
+	{
+		PeliController pc = Peli();
+		pc.AloitaJumpingJack();
+		JumpingJackController jack = Game.Get<JumpingJackController>("JackMinipeli");
+		Assert.True(jack.kaynnissa);
+
+		Engine.Run(3.5f);	// the first obstacle is about to reach Jack
+		jack.Hyppaa();
+		Engine.Run(1f);
+		Assert.Equal(1, jack.pisteet);
+		Engine.Run(4f);		// no jump: the next obstacle hits
+
+		Assert.False(jack.kaynnissa);
+		Assert.False(jack);
+		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
+
+		pc.AloitaJumpingJack();
+		Engine.Run(5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
+	}
+
+	// ---- J12 pong ----
+
+	[Fact]
+	public void PaddleMovesInsideTheFieldAndTheStrangersPaddleFollowsTheBall()
+	{
+		Peli();
+		Pong oma = new GameObject("P1").AddComponent<Pong>();
+		for (int i = 0; i < 60; i++) oma.LiikuVasemmalle();
+		Assert.Equal(-oma.rajaX, oma.transform.localPosition.x);
+
+		PongKuula kuula = new GameObject("Kuula").AddComponent<PongKuula>();
+		kuula.transform.localPosition = new Vector3(1.5f, 0f, 0f);
+		kuula.peliAlkanut = true;
+		Pong vieras = new GameObject("P2").AddComponent<Pong>();
+		vieras.tekoaly = true;
+		vieras.kuula = kuula;
+		Engine.Run(0.3f);
+		Assert.Equal(vieras.tekoalyNopeus * 0.3f, vieras.transform.localPosition.x, 2);
+		Engine.Run(1f);
+		Assert.Equal(1.5f, vieras.transform.localPosition.x, 3);
+	}
+}
