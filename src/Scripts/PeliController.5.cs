@@ -278,5 +278,9 @@ public partial class PeliController : MonoBehaviour
 			TaskPiste(TaskTyyppi.SuoritaSideTaskeja, 1L);
 		}
 		TallennaOleelliset();
+		if (tutorial == 12)
+		{
+			SeuraavaVaihde();	//"Collect the task": tutoriaalin loppu (vaihde 13)
+		}
 	}
 }

@@ -72,6 +72,7 @@ public partial class PeliController : MonoBehaviour
 		PlayerPrefs.SetInt("PaivanIntersitial", 0);
 		PlayerPrefs.Save();
 		NollaaKirjastoTiedot(); // one training a room a day
+		PoistaStackerKeyt(); // the Stacker's three daily challenges
 		if (tutorial >= 50) { // in the tutorial EnsimmainenDailyReward gives the first box
 			AsetaDailyRewardsLaatikko(putki);
 			StartCoroutine(TarkastaDailyTask());

@@ -78,6 +78,7 @@ public class AikaTests
 		pc.tutorial = 50;
 		Pelattu(Tanaan.AddDays(-1), 2);
 		PlayerPrefs.SetInt("PaivanTaskit", 4);
+		PlayerPrefs.SetInt("Majorvoitot2", 1);
 
 		pc.TarkastaAika(false);
 
@@ -85,6 +86,7 @@ public class AikaTests
 		Assert.Equal(3, PlayerPrefs.GetInt("DailyRewardsOttamatta"));
 		Assert.Equal(Tanaan.DayOfYear, PlayerPrefs.GetInt("edellinenPaiva"));
 		Assert.Equal(0, PlayerPrefs.GetInt("PaivanTaskit"));
+		Assert.False(PlayerPrefs.HasKey("Majorvoitot2"));
 	}
 
 	[Fact]

@@ -10,6 +10,7 @@ public class ComponentTests
 	static PeliController Peli()
 	{
 		Game.Start();
+		Engine.Frame();	// the day's start (UNBAika) runs a frame after Start
 		return Game.Get<PeliController>("PeliController");
 	}
 

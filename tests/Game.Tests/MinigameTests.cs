@@ -10,6 +10,7 @@ public class MinigameTests
 	static PeliController Tallennettu(int level, Action lisaa = null)
 	{
 		string prefs = Game.Start();
+		Engine.Frame();	// the day's start (UNBAika) runs a frame after Start
 		PlayerPrefs.SetInt("Tutorial", 50);
 		PlayerPrefs.SetInt("Level", level);
 		PlayerPrefs.SetInt("Setelit", 20);
