@@ -8,7 +8,6 @@ using System.Collections.Generic;
 [System.Serializable]
 public class JumpingJackController : MonoBehaviour {
 
-	public string koneID;
 	public int pisteet;
 	public bool kaynnissa;
 	public float painovoima = -30f;
@@ -34,7 +33,6 @@ public class JumpingJackController : MonoBehaviour {
 	}
 
 	public virtual void AsetaKone(string id) {
-		koneID = id;
 		pisteet = 0;
 		esteet.Clear();
 		jackY = 0;

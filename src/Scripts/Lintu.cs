@@ -8,7 +8,6 @@ using System.Collections;
 public class Lintu : MonoBehaviour {
 
 	public LintuTilat tila = LintuTilat.eiKaytossa;
-	public LintuAlias alias;
 	public bool vcLintu;
 	public float vcLintuTn = 0.1f;	//todennäköisyys, että lintu antaa virtual cardin
 	public float nopeus = 2.5f;
@@ -28,7 +27,6 @@ public class Lintu : MonoBehaviour {
 
 	public virtual void AlustaJaLaheta(Vector3 piste, LintuAlias _alias) {
 		kohdePiste = piste;
-		alias = _alias;
 		vcLintu = UnityEngine.Random.value < vcLintuTn;
 		float puoli = (UnityEngine.Random.Range(0, 2) == 0) ? -1f : 1f;
 		tr.position = new Vector3(piste.x + puoli * lentoMatka.x, piste.y + lentoMatka.y, piste.z);

@@ -14,19 +14,11 @@ public class BegChatNetwork : ServiceStandIn
 		if (Time.time < seuraavaTarkistus) return;
 		seuraavaTarkistus = Time.time + 1f;
 
-		GameObject peli = HaePongline();
+		GameObject peli = GameObject.Find("Pongline"); // "notInScene": null until the game has made it
 		if (peli == null || peli == ilmoitettuPeli) return;
 		ilmoitettuPeli = peli;
 		Debug.Log("[BegChat stand-in] unreachable: failed to connect");
 		VastaaPelille("PongLineEpaonnistui");
-	}
-
-	private GameObject HaePongline()
-	{
-		GameObject[] objektit = Object.FindObjectsOfType<GameObject>();
-		for (int i = 0; i < objektit.Length; i++)
-			if (objektit[i].name == "Pongline") return objektit[i];
-		return null;
 	}
 
 	public virtual void AloitaLopetaPeli()

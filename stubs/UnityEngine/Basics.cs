@@ -16,22 +16,15 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return FrameTime * timeScale; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return FrameTime; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
 		public static int frameCount { get; internal set; }
 	}
 
 	public static class Application
 	{
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get { return Engine.sceneName; } }
-		public static int loadedLevel { get { return Engine.levelIndex; } }
-		public static int targetFrameRate = 30;
-		public static bool runInBackground;
-		public static string persistentDataPath { get { return Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.FilePath)); } }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name == "peli" ? 0 : -1); }
 		public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
@@ -41,12 +34,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { Engine.ReportException(e); }
 	}
 
 	public static class Random
@@ -58,15 +47,10 @@ namespace UnityEngine
 			return int.TryParse(Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED"), out seed) ? new System.Random(seed) : new System.Random();
 		}
 		public static void InitState(int seed) { rng = new System.Random(seed); }
-		public static int seed { set { InitState(value); } }
 		// int max is exclusive (but Range(a, a) gives a); float max is inclusive
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }
-		public static Vector2 insideUnitCircle
-		{
-			get { double a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(rng.NextDouble()); return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a))); }
-		}
 	}
 
 	public static class PlayerPrefs
@@ -86,7 +70,6 @@ namespace UnityEngine
 			{
 				JsonObject v = (JsonObject)kv.Value;
 				if (v.ContainsKey("i")) values[kv.Key] = (int)v["i"];
-				else if (v.ContainsKey("f")) values[kv.Key] = (float)v["f"];
 				else values[kv.Key] = (string)v["s"];
 			}
 		}
@@ -97,7 +80,7 @@ namespace UnityEngine
 			foreach (var kv in Values.OrderBy(k => k.Key, StringComparer.Ordinal))
 			{
 				JsonObject v = new JsonObject();
-				if (kv.Value is int i) v["i"] = i; else if (kv.Value is float f) v["f"] = f; else v["s"] = (string)kv.Value;
+				if (kv.Value is int i) v["i"] = i; else v["s"] = (string)kv.Value;
 				o[kv.Key] = v;
 			}
 			File.WriteAllText(FilePath, o.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
@@ -109,12 +92,9 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 	}
@@ -122,16 +102,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get { return Engine.sceneName; } }
-		public int buildIndex { get { return Engine.levelIndex; } }
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(int index) { Engine.RequestLoad(index); }
 		public static void LoadScene(string name) { Engine.RequestLoad(name == "peli" ? 0 : -1); }
-		public static Scene GetActiveScene() { return new Scene(); }
 	}
 }

@@ -35,7 +35,6 @@ namespace UnityEngine
 				return p == null || p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -44,8 +43,6 @@ namespace UnityEngine
 			activeSelfFlag = value;
 			if (before != activeInHierarchy) Engine.ActiveChanged(this, !before);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type) { return AddComponentInternal(type, null); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -90,18 +87,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, true); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false); }
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
-		public void BroadcastMessage(string methodName, object value)
-		{
-			foreach (Transform t in transform.children.ToArray()) t.gameObject.BroadcastMessage(methodName, value);
-			Engine.SendMessage(this, methodName, value, value != null);
-		}
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
-		public static GameObject FindWithTag(string tag) { return Engine.Live.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Live.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

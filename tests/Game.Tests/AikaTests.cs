@@ -72,24 +72,6 @@ public class AikaTests
 	}
 
 	[Fact]
-	public void FirstStartOnTheNextDayExtendsTheStreakAndGivesItsReward()
-	{
-		PeliController pc = Peli(Tanaan, out TestiKello kello);
-		pc.tutorial = 50;
-		Pelattu(Tanaan.AddDays(-1), 2);
-		PlayerPrefs.SetInt("PaivanTaskit", 4);
-		PlayerPrefs.SetInt("Majorvoitot2", 1);
-
-		pc.TarkastaAika(false);
-
-		Assert.Equal(3, PlayerPrefs.GetInt("paivatPutkeen"));
-		Assert.Equal(3, PlayerPrefs.GetInt("DailyRewardsOttamatta"));
-		Assert.Equal(Tanaan.DayOfYear, PlayerPrefs.GetInt("edellinenPaiva"));
-		Assert.Equal(0, PlayerPrefs.GetInt("PaivanTaskit"));
-		Assert.False(PlayerPrefs.HasKey("Majorvoitot2"));
-	}
-
-	[Fact]
 	public void MissingADayStartsTheStreakAgain()
 	{
 		PeliController pc = Peli(Tanaan, out TestiKello kello);

@@ -183,6 +183,8 @@ public class CoinsShopTests
 				return estetty;
 			};
 			Assert.True(puc.pUps[n].paalla);
+			int jaljella = puc.pUps[n].aika - 2;   // the counter shows the time left
+			Assert.Equal(jaljella / 60 + ":" + (jaljella % 60).ToString("00"), Assert.Single(puc.iLaskimet).aikaTeksti.text);
 			Assert.True(paalla());
 			Assert.NotNull(GameObject.Find("PowerupLaskin(Clone)"));
 

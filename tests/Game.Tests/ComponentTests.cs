@@ -1,10 +1,9 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The game's own components (tutorial finger, power-up timer, rename keyboard, birds) and the minigames
-// (wheel of fortune, Virtual-Stack, Jumping Jack, pong paddle) through the game's own code.
+// Rules of the game's own components that the jobs' tests do not reach: the power-up timer on time away, the tutorial
+// finger, the wheel's stakes, the Virtual-Stack's misses and major prize, the pong paddles.
 public class ComponentTests
 {
 	static PeliController Peli()
@@ -30,23 +29,6 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void PowerupEndsWhenItsTimerRunsOut()
-	{
-		PeliController pc = Peli();
-		PowerupControl puc = Powerup(pc, 3);
-
-		Engine.Run(2f);
-		Poweruplaskin laskin = Assert.Single(puc.iLaskimet);
-		Assert.True(puc.pUps[3].paalla);
-		Assert.Equal("0:01", laskin.aikaTeksti.text);
-
-		Engine.Run(1.5f);
-		Assert.False(puc.pUps[3].paalla);
-		Assert.Empty(puc.iLaskimet);
-		Assert.False(laskin);
-	}
-
-	[Fact]
 	public void TimeAwayShortensTheRunningPowerup()
 	{
 		PeliController pc = Peli();
@@ -59,33 +41,6 @@ public class ComponentTests
 
 		Assert.False(puc.pUps[3].paalla);
 		Assert.Empty(puc.iLaskimet);
-	}
-
-	// ---- J34 birds ----
-
-	[Fact]
-	public void BirdLandsOnAFreePointAndATapPays()
-	{
-		PeliController pc = Peli();
-		pc.tutorial = 50;
-		LintuControl lc = Game.Get<LintuControl>("LintuControl");
-		lc.LahetaLintu();
-		Lintu lintu = Game.Get<Lintu>("Lintu0");
-		lintu.vcLintu = true;
-
-		Engine.Run(5f);
-		Assert.Equal(LintuTilat.laskeutunut, lintu.tila);
-		Assert.Contains(lintu.HaeKohdePiste(), lc.pysahdysPisteet);
-		Assert.True(lintu.transform.position == lintu.HaeKohdePiste());
-
-		int ennen = pc.setelit;
-		Engine.Click("Lintu0", null);
-		Assert.Equal(LintuTilat.lentaaPois, lintu.tila);
-		Engine.Click("Lintu0", null);	// a bird flying off pays no more
-		Engine.Run(6f);
-
-		Assert.Equal(ennen + 1, pc.setelit);
-		Assert.False(lintu);
 	}
 
 	// ---- J38 tutorial finger ----
@@ -109,28 +64,6 @@ public class ComponentTests
 	// ---- J11 wheel of fortune ----
 
 	[Fact]
-	public void SpinTakesTheStakeAndPaysTheSegmentItStopsOn()
-	{
-		PeliController pc = Peli();
-		pc.setelit = 10;
-		OnnenPyoraManager pyora = Game.Get<OnnenPyoraManager>("OnnenPyoraManager");
-		pyora.AsetaYmparistoKerroin(new int[] { 3, 10 });
-		pyora.MuutaPanos();
-
-		pyora.AloitaPyoritys();	// the 2 VC of the purchase are paid: the stake of 5 takes 3 more
-		pyora.AloitaPyoritys();	// a second spin while it turns takes nothing
-		Assert.Equal(7, pc.setelit);
-		Engine.Run(6.5f);
-
-		string teksti = IkkunanTeksti();
-		Assert.Contains(Enumerable.Range(0, pyora.lohkoVoitot.Length).Select(l => pyora.HaeVoitto(l, 5)), v => teksti == (v < 0
-			? "Congratulations,\n\nyou won " + Tietoja.MuotoileRahamaaraLong(-v) + "\nvirtual cards!"
-			: "Congratulations,\n\nyou won\n" + Tietoja.MuotoileRahamaaraLong(v) + " Coins!"));
-		pyora.AloitaPyoritys();	// one spin a wheel
-		Assert.Equal(7, pc.setelit);
-	}
-
-	[Fact]
 	public void StakeStepsOnlyThroughStakesThePlayerCanPay()
 	{
 		Peli();
@@ -146,23 +79,6 @@ public class ComponentTests
 	}
 
 	// ---- J13 Virtual-Stack ----
-
-	[Fact]
-	public void StackToTheMinorRowAndClaimTheMinorPrize()
-	{
-		PeliController pc = Peli();
-		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);	// the game ends in the library, seen before
-		StackerManager stacker = Game.Get<StackerManager>("StackerManager");
-		stacker.AsetaYmparistoLevel(0);
-
-		for (int i = 0; i < stacker.minorRivi; i++) stacker.PysaytaRivi();	// the rows do not move between the taps
-		Assert.Equal(StackerManager.StackerTilat.minorValinta, stacker.tila);
-		stacker.ClaimMinorPrize();
-		Engine.Frame();
-
-		Assert.Equal(1, PlayerPrefs.GetInt("Minorvoitot0"));
-		Assert.Equal("Congratulations,\nyou won\n" + pc.MuotoileRahaL(stacker.minorPalkinnot[0]) + " Coins!", IkkunanTeksti());
-	}
 
 	[Fact]
 	public void BlocksOffTheRowBelowFallAndAMissEndsTheGame()
@@ -199,31 +115,6 @@ public class ComponentTests
 
 		Assert.Equal(1, PlayerPrefs.GetInt("Majorvoitot1"));
 		Assert.Equal("Congratulations,\nyou won\n" + pc.MuotoileRahaL(stacker.majorPalkinnot[1] * stacker.ymparistoKertoimet[2]) + " Coins!", IkkunanTeksti());
-	}
-
-	// ---- J15 Jumping Jack ----
-
-	[Fact]
-	public void JumpingJackScoresAJumpedObstacleEndsOnAHitAndKeepsTheBest()
-	{
-		PeliController pc = Peli();
-		pc.AloitaJumpingJack();
-		JumpingJackController jack = Game.Get<JumpingJackController>("JackMinipeli");
-		Assert.True(jack.kaynnissa);
-
-		Engine.Run(3.5f);	// the first obstacle is about to reach Jack
-		jack.Hyppaa();
-		Engine.Run(1f);
-		Assert.Equal(1, jack.pisteet);
-		Engine.Run(4f);		// no jump: the next obstacle hits
-
-		Assert.False(jack.kaynnissa);
-		Assert.False(jack);
-		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
-
-		pc.AloitaJumpingJack();
-		Engine.Run(5f);
-		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
 	}
 
 	// ---- J12 pong ----

@@ -26,6 +26,10 @@ public class MenuTests
 		PeliController pc = Palaava();
 		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
 		pc.VastaanotaOmatTiedot("k7|Matti|3,0,5|57,17,29,0,-1,1,5|12|4|1|2#1#0");
+		KaveriJ kaveri = Assert.Single(fc.kaverit);
+		Assert.Equal(new[] { 57, 17, 29, 0, -1, 1, 5 }, kaveri.vKoodi);
+		Assert.Equal(2, kaveri.elainLevel);
+		Assert.True(fc.OnkoKaverina("Matti"));
 		long kolikot = pc.slices;
 		int vc = pc.setelit;
 

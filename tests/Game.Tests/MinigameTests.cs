@@ -100,7 +100,11 @@ public class MinigameTests
 		Engine.Click("PanosNappi", "OnMouse");
 		Assert.Equal("Bet: 5 VC", panos.text);
 		Engine.Click("SpinNappi", "OnMouse");
+		Engine.Click("SpinNappi", "OnMouse");	// a second tap while it turns takes nothing
 		Assert.Equal(15, pc.setelit);	// the first 2 were paid in the shop
+		Engine.Run(GameObject.Find("OnnenPyoraManager").GetComponent<OnnenPyoraManager>().pyoritysAika + 0.5f);
+		Engine.Click("SpinNappi", "OnMouse");	// one spin a wheel
+		Assert.Equal(15, pc.setelit);
 
 		long kolikot = pc.slices;
 		string voitto = Sulje("Congratulations");
@@ -258,7 +262,13 @@ public class MinigameTests
 		Odota(() => jack == null, 60f);
 		Assert.True(jack == null);
 		Assert.False(pc.jackCam.activeSelf);
-		Assert.True(PlayerPrefs.GetInt("JackOmaScore") >= 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
+
+		Engine.Click("JumpingJack", null);	// no jump: the first obstacle hits, the best stays
+		jack = Game.Get<JumpingJackController>("JackMinipeli");
+		Odota(() => jack == null, 60f);
+		Assert.True(jack == null);
+		Assert.Equal(1, PlayerPrefs.GetInt("JackOmaScore"));
 	}
 
 	[Fact]

@@ -66,10 +66,15 @@ public class ProgressTests
 		PlayerPrefs.SetInt("edellinenPaiva", tanaan.AddDays(-1).DayOfYear);
 		PlayerPrefs.SetInt("edellinenVuosi", tanaan.Year);
 		PlayerPrefs.SetInt("paivatPutkeen", 9);
+		PlayerPrefs.SetInt("PaivanTaskit", 4);
+		PlayerPrefs.SetInt("Majorvoitot2", 1);
 		long kolikot = pc.slices;
 		int kortit = pc.setelit;
 
 		pc.TarkastaAika(false);
+		Assert.Equal(tanaan.DayOfYear, PlayerPrefs.GetInt("edellinenPaiva"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PaivanTaskit"));
+		Assert.False(PlayerPrefs.HasKey("Majorvoitot2"));
 		Assert.Equal("11", Teksti("Paiva"));
 		Engine.Click("RewardLaatikkoGrafiikka", "OnMouse");
 		Engine.Run(3f);
@@ -153,7 +158,10 @@ public class ProgressTests
 
 		lc.LahetaLintu(); // its timer's call
 		Engine.Run(4f);
-		Assert.Equal(LintuTilat.laskeutunut, GameObject.Find("Lintu0").GetComponent<Lintu>().tila);
+		Lintu lintu = GameObject.Find("Lintu0").GetComponent<Lintu>();
+		Assert.Equal(LintuTilat.laskeutunut, lintu.tila);
+		Assert.Contains(lintu.HaeKohdePiste(), lc.pysahdysPisteet);
+		Assert.True(lintu.transform.position == lintu.HaeKohdePiste());
 		Engine.Click("Lintu0", null);
 		Engine.Click("Lintu0", null);
 		Engine.Run(5f);

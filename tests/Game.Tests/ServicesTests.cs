@@ -18,21 +18,6 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void BuyingVirtualCardsGrantsNothingWhileUnpaid()
-	{
-		PeliController pc = Peli();
-		Game.Get<PurchaseService>("PeliController");
-		int ennen = pc.setelit;
-
-		pc.OstoPyynto(1);
-		Engine.Run(2f);
-
-		Assert.Equal(ennen, pc.setelit);
-		Assert.False(PlayerPrefs.HasKey("OnOstettu"));
-		Assert.False(pc.OnkoIkkunaAuki());
-	}
-
-	[Fact]
 	public void BuyingVirtualCardsGrantsTheProductWhenTheStoreAnswersPaid()
 	{
 		PeliController pc = Peli();
@@ -68,23 +53,6 @@ public class ServicesTests
 		Assert.Equal(ennen, pc.setelit);
 		Assert.Equal(0, PlayerPrefs.GetInt("TunninKatsotutVideot", 0));
 		Assert.Equal("There's no video ad\navailable at this time :(", Engine.FindAny("tausta_teksti").GetComponent<TextMesh>().text);
-	}
-
-	[Fact]
-	public void FriendRecordFromTheServerIsParsedIntoTheList()
-	{
-		Peli();
-		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
-
-		Game.Get<PeliController>("PeliController").VastaanotaOmatTiedot("k7|Pekka|3,0,5|1,2,3|12|4|1|2#1#0\n");
-
-		Assert.Single(fc.kaverit);
-		Assert.Equal("k7", fc.kaverit[0].HaeID());
-		Assert.Equal("Pekka", fc.kaverit[0].nimi);
-		Assert.Equal(new[] { 1, 2, 3 }, fc.kaverit[0].vKoodi);
-		Assert.Equal(2, fc.kaverit[0].elainLevel);
-		Assert.Equal(1, fc.kaverit[0].giftattu);
-		Assert.True(fc.OnkoKaverina("Pekka"));
 	}
 
 	[Fact]
