@@ -70,6 +70,7 @@ public partial class PeliController : MonoBehaviour
 		PlayerPrefs.SetInt("paivatPutkeen", putki);
 		PlayerPrefs.SetInt("PaivanTaskit", 0);
 		PlayerPrefs.SetInt("PaivanIntersitial", 0);
+		PlayerPrefs.SetInt("paivapelattu", nyt.DayOfYear); // read at load: a day has been played, so the ads are scheduled
 		PlayerPrefs.Save();
 		NollaaKirjastoTiedot(); // one training a room a day
 		PoistaStackerKeyt(); // the Stacker's three daily challenges
