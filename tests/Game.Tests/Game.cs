@@ -20,5 +20,18 @@ public static class Game
 		return prefsFile;
 	}
 
+	/// <summary>A returning player: the tutorial done, level 1 and the saved keys given, loaded by a second start (the file is PlayerPrefs.FilePath).</summary>
+	public static PeliController Returning(params (string key, int value)[] saved)
+	{
+		string prefsFile = Start();
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", 1);
+		foreach (var s in saved) PlayerPrefs.SetInt(s.key, s.value);
+		PlayerPrefs.Save();
+		Start(prefsFile, true);
+		Engine.Run(1.5f);
+		return Get<PeliController>("PeliController");
+	}
+
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

@@ -4,26 +4,13 @@ using Xunit;
 // Friends, stats, saving, seasons, social extras, menus and the author's test components, as the player reaches them.
 public class MenuTests
 {
-	// A returning player (tutorial done), with the saved values given.
-	static PeliController Palaava(params (string avain, int arvo)[] tallennetut)
-	{
-		string prefs = Game.Start();
-		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
-		foreach (var t in tallennetut) PlayerPrefs.SetInt(t.avain, t.arvo);
-		PlayerPrefs.Save();
-		Game.Start(prefs, true);
-		Engine.Run(1.5f);
-		return Game.Get<PeliController>("PeliController");
-	}
-
 	static string Teksti(string nimi) { return Engine.FindAny(nimi).GetComponent<TextMesh>().text; }
 	static string UITeksti(string nimi) { return Engine.FindAny(nimi).GetComponent<UnityEngine.UI.Text>().text; }
 
 	[Fact]
 	public void FriendsGiftIsTakenOnceThenTheFriendsGarageIsVisited()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
 		pc.VastaanotaOmatTiedot("k7|Matti|3,0,5|57,17,29,0,-1,1,5|12|4|1|2#1#0");
 		KaveriJ kaveri = Assert.Single(fc.kaverit);
@@ -57,7 +44,7 @@ public class MenuTests
 	[Fact]
 	public void StatsPageShowsTheSavedRecordsAndUnsignedLeaderboardsAskToConnect()
 	{
-		PeliController pc = Palaava(("KolikoitaHeitetty", 1500), ("VCKaytetty", 30), ("Taskeja", 4), ("PongVoitot", 3), ("BussimatkaYhteensa", 5200), ("JackOmaScore", 77));
+		PeliController pc = Game.Returning(("KolikoitaHeitetty", 1500), ("VCKaytetty", 30), ("Taskeja", 4), ("PongVoitot", 3), ("BussimatkaYhteensa", 5200), ("JackOmaScore", 77));
 		Engine.Click("MenuNappi", "OnMouse");
 		Engine.Run(0.5f);
 		Engine.Click("Menu_Stats", "OnMouse");
@@ -77,13 +64,8 @@ public class MenuTests
 	[Fact]
 	public void PauseSavesCloudSaveNeedsSignInAndResetStartsANewGame()
 	{
-		string prefs = Game.Start();
-		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
-		PlayerPrefs.Save();
-		Game.Start(prefs, true);
-		Engine.Run(1.5f);
-		PeliController pc = Game.Get<PeliController>("PeliController");
+		PeliController pc = Game.Returning();
+		string prefs = PlayerPrefs.FilePath;
 		pc.setelit += 7;
 		Engine.Pause(true);
 		Engine.Pause(false);
@@ -115,7 +97,7 @@ public class MenuTests
 	[Fact]
 	public void SeasonGiftIsGivenOnceAndTheSaleLayoutSet()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		Assert.True(pc.OnkoJouluAika(12, 24));
 		Assert.False(pc.OnkoJouluAika(12, 19));
 		Assert.True(pc.OnkoYstavanpaivanAika(2, 14));
@@ -138,7 +120,7 @@ public class MenuTests
 	[Fact]
 	public void FacebookLikePaysTwoCardsOnReturnAndTheTelescopeMovesTheBeggar()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		int vc = pc.setelit;
 		Engine.Click("LikeUsFB", "OnMouse");
 		Engine.Run(0.5f);
@@ -162,7 +144,7 @@ public class MenuTests
 	[Fact]
 	public void MenuOptionsAreSavedAndTheArrowsMoveTheCamera()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		Engine.Click("MenuNappi", "OnMouse");
 		Engine.Run(0.5f);
 		Assert.True(pc.alaMenut[0].activeSelf);
@@ -196,7 +178,7 @@ public class MenuTests
 	[Fact]
 	public void TestComponentStoresALongInTwoInts()
 	{
-		Palaava();
+		Game.Returning();
 		Engine.Click("Testit", "xx");
 		Engine.Run(3.5f);
 		Assert.Equal(5, PlayerPrefs.GetInt("kertomatInt"));

@@ -6,19 +6,6 @@ using Xunit;
 // Motivator Mike, the daily reward, the Ultimate Donation (prestige), the special offer and the birds, as the player reaches them.
 public class ProgressTests
 {
-	// A returning player (tutorial done) with the given saved keys.
-	static PeliController Palaava(params (string avain, int arvo)[] tallennetut)
-	{
-		string prefs = Game.Start();
-		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
-		foreach (var t in tallennetut) PlayerPrefs.SetInt(t.avain, t.arvo);
-		PlayerPrefs.Save();
-		Game.Start(prefs, true);
-		Engine.Run(1.5f);
-		return Game.Get<PeliController>("PeliController");
-	}
-
 	static string Teksti(string nimi) { return GameObject.Find(nimi).GetComponent<TextMesh>().text; }
 
 	static void Kylla()
@@ -31,7 +18,7 @@ public class ProgressTests
 	[Fact]
 	public void MotivatorMikeIsUpgradedWithVirtualCardsAndNoAdGivesNoDoublePay()
 	{
-		PeliController pc = Palaava(("Setelit", 50), ("UudetPrestiget", 1), ("PrestigetYht", 1), ("Prestige0", 1));
+		PeliController pc = Game.Returning(("Setelit", 50), ("UudetPrestiget", 1), ("PrestigetYht", 1), ("Prestige0", 1));
 
 		Engine.Click("Sarasvuo_Avaa", "OnMouse");
 		Assert.Equal("1 HOUR!", Teksti("SarasvuoKestoTeksti"));
@@ -59,7 +46,7 @@ public class ProgressTests
 	[Fact]
 	public void DailyRewardOfTheDayIsPaidOnTheNextDayAndTheStreakSaved()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		DateTime tanaan = new DateTime(2030, 6, 12, 9, 0, 0);
 		UnityEngine.Object.DestroyImmediate(pc.GetComponent<UNBAika>());
 		pc.gameObject.AddComponent<TestiKello>().aika = tanaan;
@@ -93,7 +80,7 @@ public class ProgressTests
 	[Fact]
 	public void UltimateDonationReloadsTheGameWithItsBonusesAndKeptKeys()
 	{
-		Palaava(("Level", 44), ("Ymparistolevel", 4), ("Setelit", 500), ("SarasvuoLevel", 1));
+		Game.Returning(("Level", 44), ("Ymparistolevel", 4), ("Setelit", 500), ("SarasvuoLevel", 1));
 		Engine.Click("Continue_nappi", "OnMouse"); // "Garage unlocked!"
 		Engine.Click("ShopNappi", "OnMouse");
 		Engine.Click("KauppaNakyma3", "OnMouse");
@@ -129,7 +116,7 @@ public class ProgressTests
 	[Fact]
 	public void SpecialOfferIsNotGrantedUnpaidAndEndsWhenItsTimeRunsOut()
 	{
-		PeliController pc = Palaava(("special_offer_1_Aikaa", 6), ("Setelit", 5));
+		PeliController pc = Game.Returning(("special_offer_1_Aikaa", 6), ("Setelit", 5));
 		JouluMuutokset joulu = Game.Get<JouluMuutokset>("JouluScript");
 		Assert.True(joulu.specialOfferNappi.activeSelf);
 
@@ -151,7 +138,7 @@ public class ProgressTests
 	[Fact]
 	public void TappedBirdPaysOnceAndFliesAway()
 	{
-		PeliController pc = Palaava();
+		PeliController pc = Game.Returning();
 		LintuControl lc = Game.Get<LintuControl>("LintuControl");
 		lc.lintuObj.GetComponent<Lintu>().vcLintuTn = 1f; // a card bird
 		int kortit = pc.setelit;

@@ -5,22 +5,10 @@ using Xunit;
 // The platform services through the game's own code: the store, the rewarded video, the friends list and server.
 public class ServicesTests
 {
-	// A returning player (tutorial done), so no tutorial step holds the dialogs.
-	static PeliController Peli()
-	{
-		string prefs = Game.Start();
-		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
-		PlayerPrefs.Save();
-		Game.Start(prefs, true);
-		Engine.Run(1.5f);
-		return Game.Get<PeliController>("PeliController");
-	}
-
 	[Fact]
 	public void BuyingVirtualCardsGrantsTheProductWhenTheStoreAnswersPaid()
 	{
-		PeliController pc = Peli();
+		PeliController pc = Game.Returning();
 		Game.Get<PurchaseService>("PeliController");
 		int[] ostettavatVC = (int[])typeof(PeliController).GetField("ostettavatVC", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pc);
 		int ennen = pc.setelit;
@@ -41,7 +29,7 @@ public class ServicesTests
 	[Fact]
 	public void RewardedVideoThatCannotBeShownGivesNothing()
 	{
-		PeliController pc = Peli();
+		PeliController pc = Game.Returning();
 		Game.Get<AdsService>("PeliController");
 		int ennen = pc.setelit;
 
@@ -58,7 +46,7 @@ public class ServicesTests
 	[Fact]
 	public void GiftTimerRunsOutAndTheGiftsCanBeSentAgain()
 	{
-		PeliController pc = Peli();
+		PeliController pc = Game.Returning();
 		FriendsControl fc = Game.Get<FriendsControl>("FriendControl");
 		fc.giftienLahetysVali = 3;
 		pc.VastaanotaOmatTiedot("k7|Pekka|3|1|12|4|1|2");
@@ -76,7 +64,7 @@ public class ServicesTests
 	[Fact]
 	public void UnreachableFriendsServerIsReported()
 	{
-		PeliController pc = Peli();
+		PeliController pc = Game.Returning();
 		Game.Get<FriendsServer>("PeliController");
 
 		pc.KayttajanNimeaminenValmis("Pekka");

@@ -5,18 +5,6 @@ using Xunit;
 
 public class TaskTests
 {
-	// A returning player (tutorial done): LataaTiedot loads the tasks, the main task starts.
-	static PeliController Palaava(out string prefs)
-	{
-		prefs = Game.Start();
-		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
-		PlayerPrefs.Save();
-		Game.Start(prefs, true);
-		Engine.Run(1.5f);
-		return Game.Get<PeliController>("PeliController");
-	}
-
 	static SuoritettavaTask AloitaSivuTask(PeliController pc, TaskTyyppi tyyppi)
 	{
 		pc.nSideTask = pc.sivutaskit.FindIndex(s => s.tyyppi == tyyppi);
@@ -27,7 +15,7 @@ public class TaskTests
 	[Fact]
 	public void PointsCountOnlyOnTaskOfThatTypeAndCompleteAtTarget()
 	{
-		PeliController pc = Palaava(out _);
+		PeliController pc = Game.Returning();
 		SuoritettavaTask task = AloitaSivuTask(pc, TaskTyyppi.Kolikonheitto);
 		pc.TaskPiste(TaskTyyppi.TeeRahaa, 1000L);
 		Assert.Equal(0L, task.nPisteet);
@@ -42,7 +30,7 @@ public class TaskTests
 	[Fact]
 	public void WholeCountSetsPointsOfMainTask()
 	{
-		PeliController pc = Palaava(out _);
+		PeliController pc = Game.Returning();
 		pc.nMainTask = pc.maintaskit.FindIndex(t => t.tyyppi == TaskTyyppi.SaavutaLevel);
 		pc.AlustaMainTask();
 		SuoritettavaTask task = pc.HaeSuoritettavaTask(0);
@@ -58,7 +46,7 @@ public class TaskTests
 	[Fact]
 	public void RewardIsClaimedOnce()
 	{
-		PeliController pc = Palaava(out _);
+		PeliController pc = Game.Returning();
 		SuoritettavaTask task = AloitaSivuTask(pc, TaskTyyppi.OhikulkijoiltaRahaa);
 		pc.TaskPiste(TaskTyyppi.OhikulkijoiltaRahaa, task.targetpisteet);
 		int vc = pc.setelit;
@@ -75,7 +63,8 @@ public class TaskTests
 	[Fact]
 	public void TasksAreSavedAndLoaded()
 	{
-		PeliController pc = Palaava(out string prefs);
+		PeliController pc = Game.Returning();
+		string prefs = PlayerPrefs.FilePath;
 		Assert.True(pc.OnkoTaskSuoritettu(0));
 		pc.OtaSuoritettuTask(0);
 		Assert.Equal(1, pc.nMainTask);
@@ -107,7 +96,7 @@ public class TaskTests
 	[Fact]
 	public void DailyTaskIsRenewedOnNewDay()
 	{
-		PeliController pc = Palaava(out _); // the first start of the day gave the day's task
+		PeliController pc = Game.Returning(); // the first start of the day gave the day's task
 		SuoritettavaTask eilinen = pc.HaeSuoritettavaTask(2);
 		Assert.False(pc.sivutaskit[PlayerPrefs.GetInt("TaskInd2")].eiDailyTask);
 		pc.TaskPiste(eilinen.tyyppi, 1L);
@@ -122,7 +111,7 @@ public class TaskTests
 	[Fact]
 	public void PasserByBringsSideTaskThatIsTakenOnYes()
 	{
-		PeliController pc = Palaava(out _);
+		PeliController pc = Game.Returning();
 		pc.CancelInvoke("ArvoTask");
 		pc.ArvoTask(); // its timer's call: the next passer-by brings the task
 		for (int i = 0; i < 30 * 60 && GameObject.Find("TaskKupla") == null; i++) Engine.Frame();
