@@ -29,6 +29,8 @@ public class Poweruplaskin : MonoBehaviour {
 	}
 
 	public virtual void AloitaAika(int aika, int jarjestys, int pUpNro) {	//kutsuttuna lauseena laskin käynnistää ajan itse
+		int yleisLevel = ((PowerupControl) GameObject.Find("powerup").GetComponent(typeof(PowerupControl))).yleisLevel;	//"Powerup duration": +50%, sitten +25% levelia kohden
+		if (yleisLevel > 0) aika += aika * (yleisLevel + 1) / 4;
 		StartCoroutine(AloitaAika(aika, jarjestys, pUpNro, false));
 	}
 

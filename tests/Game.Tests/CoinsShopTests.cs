@@ -208,6 +208,7 @@ public class CoinsShopTests
 		Assert.Equal(1, PlayerPrefs.GetInt("KauppaPowerup0"));
 		Assert.Equal(1, PlayerPrefs.GetInt("KauppaPowerup1"));
 		Assert.Equal(1, Game.Get<PowerupControl>("powerup").yleisLevel);
+		PowerupKestaa50ProsenttiaKauemmin();
 
 		Engine.Quit();
 		Game.Start(PlayerPrefs.FilePath, true);
@@ -215,6 +216,18 @@ public class CoinsShopTests
 		pc = Game.Get<PeliController>("PeliController");
 		Assert.Equal(1, pc.powerupUpgrades[0].level);
 		Assert.Equal(1, pc.powerupUpgrades[1].level);
+		PowerupKestaa50ProsenttiaKauemmin();
+	}
+
+	// the balloon's next power-up runs its time and half as long again ("+50% duration")
+	static void PowerupKestaa50ProsenttiaKauemmin()
+	{
+		PowerupControl puc = Game.Get<PowerupControl>("powerup");
+		Engine.Click("powerup", null);
+		Engine.Run(2f);
+		Poweruplaskin laskin = Assert.Single(puc.iLaskimet);
+		int jaljella = puc.pUps[laskin.nro].aika * 3 / 2 - 2;
+		Assert.Equal(jaljella / 60 + ":" + (jaljella % 60).ToString("00"), laskin.aikaTeksti.text);
 	}
 
 	[Fact]
@@ -255,7 +268,8 @@ public class CoinsShopTests
 		Assert.Equal(-120f, GameObject.Find("Main Camera").transform.position.x);
 
 		Engine.Run(pc.elokuva[1].myPrefab.GetComponent<ElokuvaKohtaus>().kesto);
-		long palkinto = pc.elokuva[1].palkintoExp;
+		long palkinto = 500;   // the cinema, the cheapest trip, pays the least (the zoo, elokuva[0], more)
+		Assert.True(palkinto < pc.elokuva[0].palkintoExp);
 		Assert.Equal("You gained\n" + Tietoja.MuotoileRahamaaraLong(palkinto) + " xp!", Teksti("Ikkuna/tausta_teksti"));
 		Assert.Equal(0f, GameObject.Find("Main Camera").transform.position.x);
 		Engine.Click("Continue_nappi", "OnMouse");

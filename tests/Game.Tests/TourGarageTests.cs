@@ -154,13 +154,15 @@ public class TourGarageTests
 		Assert.Equal(495, pc.setelit);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sisustus_0_1"));
 		Assert.Equal(1, varasto.HaeNykyisetSisustukset()[0]);
-		Assert.NotNull(GameObject.Find("SisustusKopio0"));
+		SpriteRenderer auto = Game.Get<SpriteRenderer>("Varasto/Kategoria0");
+		Assert.Same(varasto.kategoriat[0].valinnat[1].kuva, auto.sprite);   // the bought car is drawn
 
 		Tap("Decorate+"); // Car 3 needs the bungalow
 		Assert.Equal("You need a Bungalow to\nunlock this", Teksti("VarastoTarkastelu/Kuvaus"));
 		Assert.Null(GameObject.Find("VarastoTarkastelu/DecorateOsta"));
 		Tap("Decorate-"); Tap("Decorate-"); Tap("DecorateVaihda"); // back to the first car, owned
 		Assert.Equal(0, PlayerPrefs.GetInt("NykyinenSisustus_0"));
+		Assert.Same(varasto.kategoriat[0].valinnat[0].kuva, auto.sprite);
 
 		Tap("SuljeDecorateValinta"); Tap("PoistuVarastosta");
 		Assert.Equal(50, PlayerPrefs.GetInt("VarastoTutorial"));

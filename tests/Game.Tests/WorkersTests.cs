@@ -141,12 +141,24 @@ public class WorkersTests
 		tc.nHuoneNro = 1;
 		pc.AloitaTyot(1);
 		Assert.Equal(3, tc.HaeHuoneenTila(1));
+		Assert.True(Engine.Click("huone1", null));   // the room of the worker walking in
+		Assert.Equal("Waiting " + tyo.nimi + "\nto arrive", Game.Get<TextMesh>("ToArriveTeksti").text);
+		Engine.Click("Huone_Exit", "OnMouse");
 
 		Odota(() => tc.HaeHuoneenTila(1) == 4, 30f);
 		Assert.Equal(4, tc.HaeHuoneenTila(1));
 		long palkka = tc.LaskeHuoneenPalkka(1);
 		Assert.Equal(palkka * 60f / tyo.tyoAika, pc.palkatMin, 1);
 		long ennen = pc.slices;
+		Engine.Click("huone1", null);
+		TextMesh aika = Game.Get<TextMesh>("aikaTeksti");
+		string alussa = aika.text;
+		Engine.Run(2f);
+		Assert.NotEqual(alussa, aika.text);   // the time left counts while the room is open
+		Engine.Click("Huone_Exit", "OnMouse");
+		string suljettu = aika.text;
+		Engine.Run(2f);
+		Assert.Equal(suljettu, aika.text);    // and stops when it closes
 
 		Odota(() => tc.HaeHuoneenTila(1) != 4, tyo.tyoAika + 5f);
 		Assert.Equal(3, tc.HaeHuoneenTila(1));

@@ -305,7 +305,7 @@ public partial class PeliController : MonoBehaviour {
 				if(i > 0) {
 					puc.AsetaPowerupLevel(i-1,powerupUpgrades[i].level);
 					AsetaPowerUpLevel(i-1,powerupUpgrades[i].level);
-				}
+				} else puc.AsetaPowerupYleisLevel(powerupUpgrades[i].level);
 			}
 			
 			for(i = 0;i < ymparistoUpgrades.Length;i++) ymparistoUpgrades[i].AsetaLevel(PlayerPrefs.GetInt("KauppaYmparisto"+i));
