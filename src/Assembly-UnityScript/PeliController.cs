@@ -143,10 +143,10 @@ public partial class PeliController : MonoBehaviour
 				tekstiClamp.AsetaVariA(0f);
 				if (self_.paiviaPelattuPutkeen > 5)
 				{
-					if (self_.paiviaPelattuPutkeen % 5 == 0)
+					if (self_.paiviaPelattuPutkeen % 6 == 5)
 						self_.paiviaPelattuPutkeen = 5;
 					else
-						self_.paiviaPelattuPutkeen = self_.paiviaPelattuPutkeen % 5 - 1;
+						self_.paiviaPelattuPutkeen = self_.paiviaPelattuPutkeen % 6;
 				}
 				for (i = 0; i < self_.paiviaPelattuPutkeen; i++)
 				{
