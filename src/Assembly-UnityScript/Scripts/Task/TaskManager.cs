@@ -74,7 +74,7 @@ public class TaskManager : MonoBehaviour
 		}
 		else
 		{
-			if (lukittuPanel[i].activeInHierarchy)
+			if (lukittuPanel[i].activeSelf)
 			{
 				mainPanel[i].SetActive(true);
 				lukittuPanel[i].SetActive(false);
