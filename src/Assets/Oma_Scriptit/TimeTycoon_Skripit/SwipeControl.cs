@@ -28,6 +28,7 @@ public class SwipeControl : MonoBehaviour {
 	}
 	 
 	public void  Start (){
+		xPikselit = Screen.width;
 		float ykoord = kamera.position.x;
 		if (ykoord == -80f) kuvakulma = 0;
 		else if (ykoord == -40f) kuvakulma = 1;
