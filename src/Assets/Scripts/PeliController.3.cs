@@ -440,7 +440,7 @@ public partial class PeliController : MonoBehaviour
 					}
 					else
 					{
-						controller.taskPalkinto = 3500 * (controller.ymparistolevel + 1);
+						controller.taskPalkinto = rahaPalkinnot[rahaPalkinnot.Length - 1] / rahaPalkinnot.Length * (controller.ymparistolevel + 1);
 					}
 				}
 				if ((controller.paikkatila != PaikkaTilat.Kerjays && controller.paikkatila != PaikkaTilat.Tyopaikka && controller.paikkatila != PaikkaTilat.Kirjasto) || controller.ikkunatila != IkkunaTilat.eiMikaan)
