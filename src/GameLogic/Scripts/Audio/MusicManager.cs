@@ -110,8 +110,8 @@ public class MusicManager : MonoBehaviour
     
     public virtual void LataaTiedot()
     {
-        AsetaMusiikki(PlayerPrefs.GetInt("Musiikki"));
-        AsetaSfx(PlayerPrefs.GetInt("Sfx"));
+        AsetaMusiikki(PlayerPrefs.GetInt("Musiikki", 1));
+        AsetaSfx(PlayerPrefs.GetInt("Sfx", 1));
     } 
     
     public virtual void ArvoJaSoita()
