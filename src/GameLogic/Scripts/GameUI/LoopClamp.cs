@@ -58,9 +58,9 @@ public class LoopClamp : MonoBehaviour
     
     public virtual void Awake()
     {
+        myTransform = gameObject.GetComponent<Transform>();
         if (kaytaLiiketta || kaytaKokoa)
         {
-            myTransform = gameObject.GetComponent<Transform>();
             LaskeKohdat();
         }
         if (kaytaVaria)
@@ -195,8 +195,8 @@ public class LoopClamp : MonoBehaviour
                 }
                 else
                 {
-                    pos = (Vector2)myTransform.position;
-                    myTransform.localPosition = Vector3.Lerp((Vector3)pos, kohta2, Time.deltaTime * 3f * nopeus);
+                    pos = (Vector2)myTransform.localPosition;
+                    myTransform.localPosition = Vector3.Lerp(myTransform.localPosition, kohta2, Time.deltaTime * 3f * nopeus);
                     if (xMuutosSuurempi)
                     {
                         if (!(pos.x >= vertailu2 + 0.1f))
@@ -346,6 +346,7 @@ public class LoopClamp : MonoBehaviour
         {
             if (uusiSuunta == 1)
             {
+                timer = 0;
                 if (loopKerrat != 0)
                 {
                     menneetKerrat++;
@@ -432,8 +433,8 @@ public class LoopClamp : MonoBehaviour
         if (!(timer <= pr))
         {
             SendMessage(funktioo);
+            CancelInvoke("OnTimerValmis");
         }
-        CancelInvoke("OnTimerValmis");
     }
     
     public virtual void AsetaAlkuVari()
