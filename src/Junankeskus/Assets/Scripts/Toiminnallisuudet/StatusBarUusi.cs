@@ -37,6 +37,9 @@ public class StatusBarUusi : MonoBehaviour {
 		if(xBar) {
 			vektori = new Vector3(pituus, this.skaalattava.localScale.y, this.skaalattava.localScale.z);
 			this.skaalattava.localScale = vektori;
+		} else {
+			vektori = new Vector3(this.skaalattava.localScale.x, pituus, this.skaalattava.localScale.z);
+			this.skaalattava.localScale = vektori;
 		}
 	}
 	
