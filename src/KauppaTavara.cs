@@ -25,7 +25,7 @@ public class KauppaTavara {
 	
 	public virtual void  AsetaLevel ( int uusiLevel  ){
 		level = uusiLevel;
-		if(level == lvlTiedot.Length) maxLevel = true;
+		maxLevel = (level == lvlTiedot.Length);
 	}
 	
 	public virtual String HaeTiedot (){
