@@ -31,7 +31,11 @@ public class VarastoSpriteAnim : MonoBehaviour
 
     public void Kaynnista()
     {
-        if (!animKaynnissa) InvokeRepeating("VaihdaSprite", animNopeus, animNopeus);
+        if (!animKaynnissa)
+        {
+            menneetKierrokset = 0;
+            InvokeRepeating("VaihdaSprite", animNopeus, animNopeus);
+        }
         animKaynnissa = true;
     }
 
@@ -64,7 +68,7 @@ public class VarastoSpriteAnim : MonoBehaviour
             {
                 if (delayPaadyssa > 0)
                 {
-                    Pysayta();
+                    CancelInvoke("VaihdaSprite");
                     InvokeRepeating("VaihdaSprite", delayPaadyssa + animNopeus, animNopeus);
                 }
             }
