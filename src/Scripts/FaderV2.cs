@@ -20,6 +20,7 @@ public class FaderV2:MonoBehaviour {
     bool suurenee=true;
     bool lopeta;
     int i;
+    int fadeKierros;
     float palautettavaArvo;
     object rend;
 
@@ -46,6 +47,7 @@ public class FaderV2:MonoBehaviour {
     }
     public virtual IEnumerator Fade() {
         StopCoroutine("FadeIn");
+        fadeKierros++;
         if(rendPaallePois) MuutaRend(1);
 
         while(aVari()>0) {
@@ -59,13 +61,15 @@ public class FaderV2:MonoBehaviour {
     }
     public virtual IEnumerator FadeIn(float loppuArvo) {
         StopCoroutine("Fade");
+        int kierros=fadeKierros;
         if(rendPaallePois) MuutaRend(1);
 
         while(aVari()<loppuArvo) {
+            if(kierros!=fadeKierros) yield break;
             aVariMuutos(0.03f*nopeus);
             yield return new WaitForSeconds(0.02f);
         }
-        if(rendPaallePois) MuutaRend(0);
+        if(rendPaallePois) MuutaRend(1);
         if(tuhoaLopussa) Destroy(gameObject);
         else if(palautaLopussa) aVari(palautettavaArvo);
     }
