@@ -2009,33 +2009,30 @@ public class Ihminen : MonoBehaviour
                 }
             }
         }
-        if (tyo.tyonTekija && tyo.palkattu)
-            TallennaVaateKoodi(false);
+        if (asu == "Pilot")
+        {
+            if (nainen)
+                VaihdaVaate("hattu", 67);
+            else
+                VaihdaVaate("hattu", 66);
+            VaihdaVaate("paita", 105);
+            VaihdaVaate("housut", 28);
+            VaihdaVaate("lasit", 21);
+        }
         else
         {
-            if (asu == "Pilot")
+            if (asu == "Mad Scientist")
             {
                 if (nainen)
-                    VaihdaVaate("hattu", 67);
+                    VaihdaVaate("hattu", 69);
                 else
-                    VaihdaVaate("hattu", 66);
-                VaihdaVaate("paita", 105);
-                VaihdaVaate("housut", 28);
-                VaihdaVaate("lasit", 21);
-            }
-            else
-            {
-                if (asu == "Mad Scientist")
-                {
-                    if (nainen)
-                        VaihdaVaate("hattu", 69);
-                    else
-                        VaihdaVaate("hattu", 70);
-                    VaihdaVaate("paita", 121);
-                    VaihdaVaate("lasit", 30);
-                }
+                    VaihdaVaate("hattu", 70);
+                VaihdaVaate("paita", 121);
+                VaihdaVaate("lasit", 30);
             }
         }
+        if (tyo.tyonTekija && tyo.palkattu)
+            TallennaVaateKoodi(false);
     }
 
     public virtual void ArvoVaate(string tyyppi)
