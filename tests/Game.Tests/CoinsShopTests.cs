@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -194,6 +195,15 @@ public class CoinsShopTests
 			Assert.Null(GameObject.Find("PowerupLaskin(Clone)"));
 		}
 		Assert.Equal(4, nahdyt.Count);
+
+		Palaava(3, 0);
+		PowerupControl kori = Game.Get<PowerupControl>("powerup");
+		Odota(() => kori.transform.position.x < -5.3f, 300f);   // tapped just before the basket leaves
+		Engine.Click("powerup", null);
+		Engine.Run(2f);
+		int aloitettu = Array.FindIndex(kori.pUps, p => p.paalla);
+		Assert.True(PlayerPrefs.HasKey("PowerupNahty" + aloitettu));
+		Assert.Single(Enumerable.Range(0, 4), i => PlayerPrefs.HasKey("PowerupNahty" + i));
 	}
 
 	[Fact]

@@ -139,7 +139,7 @@ public class PowerupControl : MonoBehaviour {
         
         pc.SpawnTeksti(pUps[seuraavaPowerup].nimi, new Vector3(kameraTr.position.x, -2.5f+kameraTr.position.y, 0), 2, true); //Kutsutaan pelikontrollerin powerupin aloitusta 
         yield return new WaitForSeconds(1.5f);
-        pc.AloitaPowerup(seuraavaPowerup);
+        pc.AloitaPowerup(nro);
     }
     
     public virtual void LopetaPowerUp(int pUpNro) { //Lopetetaan powerup jonka numero on pUpNro
