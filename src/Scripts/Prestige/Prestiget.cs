@@ -5,7 +5,7 @@ public class Prestiget {
     public float[] kertoimet;
     
     public virtual float HaeKerroin(int level) {
-        if (level >= kertoimet.Length-1) return 1;
+        if (level >= kertoimet.Length) return 1;
         
         return kertoimet[level];
     }
