@@ -68,6 +68,15 @@ public class CoinsShopTests
 
 		Engine.Run(12f);
 		Assert.Equal(1, pc.HaeKolikkoKerroin());
+
+		Game.Get<CoinDetector>("Bansku").mightyTossTn = 0;
+		Engine.Pause(true);
+		int heitetty = PlayerPrefs.GetInt("KolikoitaHeitetty");
+		Engine.Pause(false);
+		for (int i = 0; i < 50; i++) Engine.Click("Bansku", null);   // more coins in the air than the pool of 40
+		Engine.Run(3f);
+		Engine.Pause(true);
+		Assert.Equal(heitetty + 50, PlayerPrefs.GetInt("KolikoitaHeitetty"));
 	}
 
 	[Fact]

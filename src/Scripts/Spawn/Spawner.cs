@@ -84,6 +84,6 @@ public class Spawner : MonoBehaviour
 			}
 		}
 		LisaaMaxKolikoidenmaaraa(1);
-		return null;
+		return kolikot[kolikot.Count - 1];
 	}
 }
