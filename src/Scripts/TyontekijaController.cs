@@ -709,14 +709,14 @@ public partial class TyontekijaController : MonoBehaviour
 
         for (int i = 0; i < iOmat.Count; i++)
         {
-            nrot.Add((int)iOmat[i].tyo.rahaaTehty, i);
-            tarkkis.Add((int)iOmat[i].tyo.rahaaTehty);
+            nrot.Add(i, (int)iOmat[i].tyo.rahaaTehty);
+            tarkkis.Add(i);
         }
-        tarkkis.Sort();
+        tarkkis.Sort((a, b) => nrot[b].CompareTo(nrot[a]));
 
         for (int i = 0; i < (tarkkis.Count >= haettavienMaara ? haettavienMaara : tarkkis.Count); i++)
         {
-            int numero = nrot[tarkkis[i]];
+            int numero = tarkkis[i];
             parhait.Add(iOmat[numero].tyo);
         }
         return parhait.ToArray();
