@@ -397,7 +397,7 @@ public class Imperium : MonoBehaviour
 		
 		yield return new WaitForSeconds(delay);
 		
-		while( t < kesto-interval || (maara-asetetut)>=intervalLisays)
+		while( t < kesto-interval || (intervalLisays > 0 && (maara-asetetut)>=intervalLisays))
 		{
 			LisaaImperiumExp((int)intervalLisays);
 			asetetut+= intervalLisays;
