@@ -154,7 +154,7 @@ public class Tyohuone : MonoBehaviour {
 	public virtual void LisaaPalkka(long palkka, int aikaaJaljella) // Huone saa peliCLtiltä
 	{
 		minuuttiLisa = ((1f * palkka) / aikaaJaljella)*60;
-		palkallistaAikaaJaljella = (long) minuuttiLisa;
+		palkallistaAikaaJaljella = aikaaJaljella;
 		pc.LisaaPalkka (minuuttiLisa, tyontekijaNro);
 		if(palkkaKerroin <= 1) return;
 			pc.LisaaPalkka(minuuttiLisa * (palkkaKerroin-1), tyontekijaNro);
