@@ -25,7 +25,8 @@ public class SkyscraperKaukoputki : MonoBehaviour {
 		if (!avattu) {
 			avattu = true;
 			kehysObj.SetActive (true);
-		} else iKerjalainen.myTransform.position = iKerjalainen.myTransform.position = pc.paikka [pc.HaeSwIndeksi ()].kerjalaisenPaikka;
+		}
+		iKerjalainen.myTransform.position = iKerjalainen.myTransform.position = pc.paikka [pc.HaeSwIndeksi ()].kerjalaisenPaikka;
 		VaihdaTila (false);
 	}
 }
