@@ -83,6 +83,10 @@ public class SpriteAnimaatio : UnityEngine.MonoBehaviour {
 	// Määritetään uudet spritet -> niitä voi vaihtaa koodissa animaation keskellä!
 	public virtual void VaihdaSpritet (UnityEngine.Sprite[] uudetSpritet) {
 		this.spritet = uudetSpritet;
+		this.pituus = uudetSpritet.Length;
+		if (this.i >= this.pituus) {
+			this.i = 0;
+		}
 	}
 
 	// Moneen kertaan luomani sprite -himmennysrutiini enumeraattorin kanssa
