@@ -38,6 +38,7 @@ public class SpriteAnimaatio : UnityEngine.MonoBehaviour {
 	// Animaation käynnistys
 	public virtual void Kaynnista () {
 		if (this.animKaynnissa == false) {
+			this.menneetKierrokset = 0;
 			this.InvokeRepeating ("VaihdaSprite", this.animNopeus, this.animNopeus);
 		}
 		
@@ -63,7 +64,7 @@ public class SpriteAnimaatio : UnityEngine.MonoBehaviour {
 			if (this.kierrokset > 0 && this.menneetKierrokset >= this.kierrokset) {
 				this.Pysayta ();
 			} else if (this.delayPaadyssa > 0) {
-				this.Pysayta ();
+				this.CancelInvoke ("VaihdaSprite");
 				this.InvokeRepeating ("VaihdaSprite", this.delayPaadyssa + this.animNopeus, this.animNopeus);
 			}
 		}

@@ -22,7 +22,10 @@ public class SpriteAnimaatio2 : MonoBehaviour {
 	}
 
 	public void Kaynnista () {
-		if (!animKaynnissa) InvokeRepeating ("VaihdaSprite", animNopeus, animNopeus);
+		if (!animKaynnissa) {
+			menneetKierrokset = 0;
+			InvokeRepeating ("VaihdaSprite", animNopeus, animNopeus);
+		}
 		animKaynnissa = true;
 	}
 
@@ -40,7 +43,7 @@ public class SpriteAnimaatio2 : MonoBehaviour {
 			if (kierrokset > 0 && menneetKierrokset >= kierrokset) Pysayta ();
 			// Jos haluat määritellä, että animaatio toistuu vasta passitavuuden jälkeen
 			else if (delayPaadyssa > 0) {
-				Pysayta ();
+				CancelInvoke ("VaihdaSprite");
 				InvokeRepeating("VaihdaSprite", (delayPaadyssa + animNopeus), animNopeus);
 			}
 		}
