@@ -511,7 +511,7 @@ public partial class PeliController : MonoBehaviour {
 		else if(ymparistolevel < palkintoKTaulukko.Length) {
 			taskPalkinto = palkintoKTaulukko[ymparistolevel];
 		} else {
-			taskPalkinto = 3500 * (ymparistolevel + 1);
+			taskPalkinto = palkintoKTaulukko[palkintoKTaulukko.Length - 1] / palkintoKTaulukko.Length * (ymparistolevel + 1);
 		}
 
 		while(paikkatila != PaikkaTilat.Kerjays && paikkatila != PaikkaTilat.Tyopaikka && paikkatila != PaikkaTilat.Kirjasto || ikkunatila != IkkunaTilat.eiMikaan) 
