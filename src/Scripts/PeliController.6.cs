@@ -107,7 +107,7 @@ public partial class PeliController : MonoBehaviour
 		return raha;
 	}
 
-	// ---------------- the missing halves of the Boo generators (DESIGN.md) ----------------
+	// ---------------- the missing halves of the Boo generators ----------------
 
 	// the half of a Boo copy of a readable coroutine hands over to the readable method
 	internal sealed class KopioEnumerator<T> : Boo.Lang.GenericGeneratorEnumerator<T>, IEnumerator

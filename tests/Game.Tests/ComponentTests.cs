@@ -15,7 +15,7 @@ public class ComponentTests
 
 	static string IkkunanTeksti() { return Game.Get<TextMesh>("tausta_teksti").text; }
 
-	// ---- J7 power-ups ----
+	// ---- power-ups ----
 
 	static PowerupControl Powerup(PeliController pc, int aika)
 	{
@@ -43,7 +43,7 @@ public class ComponentTests
 		Assert.Empty(puc.iLaskimet);
 	}
 
-	// ---- J38 tutorial finger ----
+	// ---- tutorial finger ----
 
 	[Fact]
 	public void TutorialFingerPointsAtTheStreetAndFadesOutAfterThreeCoins()
@@ -61,7 +61,7 @@ public class ComponentTests
 		Assert.Equal(1, pc.tutorial);
 	}
 
-	// ---- J11 wheel of fortune ----
+	// ---- wheel of fortune ----
 
 	[Fact]
 	public void StakeStepsOnlyThroughStakesThePlayerCanPay()
@@ -78,7 +78,7 @@ public class ComponentTests
 		Assert.Equal(2500L * 5 * 1, pyora.HaeVoitto(0, 5));
 	}
 
-	// ---- J13 Virtual-Stack ----
+	// ---- Virtual-Stack ----
 
 	[Fact]
 	public void BlocksOffTheRowBelowFallAndAMissEndsTheGame()
@@ -117,7 +117,7 @@ public class ComponentTests
 		Assert.Equal("Congratulations,\nyou won\n" + pc.MuotoileRahaL(stacker.majorPalkinnot[1] * stacker.ymparistoKertoimet[2]) + " Coins!", IkkunanTeksti());
 	}
 
-	// ---- J12 pong ----
+	// ---- pong ----
 
 	[Fact]
 	public void PaddleMovesInsideTheFieldAndTheStrangersPaddleFollowsTheBall()

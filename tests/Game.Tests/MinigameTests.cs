@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The minigames and the garage's machines (J10–J15, J25, J26), played by taps on a saved game.
+// The minigames and the garage's machines, played by taps on a saved game.
 public class MinigameTests
 {
 	// A returning player: the tutorial done, the given level, 100 000 coins and 20 Virtual Cards.

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game's start (issue 12): PeliController's Awake and Start on a new and on a saved game, and the tutorial's first steps.
+// The game's start: PeliController's Awake and Start on a new and on a saved game, and the tutorial's first steps.
 public class StartTests
 {
 	static PeliController Pc() { return Game.Get<PeliController>("PeliController"); }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J23 Change on Tour, J24 the garage, J27 the wardrobe: taps as the player makes them.
+// Change on Tour, the garage, the wardrobe: taps as the player makes them.
 public class TourGarageTests
 {
 	// A returning player at level 30 with the tutorial done, coins and Virtual Cards; location level as given.
