@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class MustaPalkki : qy
+public class MustaPalkki : LiikkuvaASprite
 {
 
 	public bool ylaPalkki;

@@ -79,7 +79,7 @@ public class SpriteUVLiike : MonoBehaviour
 	}
 }
 [Serializable]
-public class Suihkukone : qy
+public class Suihkukone : LiikkuvaASprite
 {
 	[Space(15)]
 	public Sprite[] koneSpritet;

@@ -1,13 +1,13 @@
 using UnityEngine;
 using System.Collections;
 
-public class qy : MonoBehaviour {
+public class LiikkuvaASprite : MonoBehaviour {
 	public Vector2 liikkuminen;
 	public float kaantyminenZ;
 	public float kesto = 1f;
 	protected Transform tr;
 
-	public qy() {
+	public LiikkuvaASprite() {
 		liikkuminen = Vector2.zero;
 	}
 
