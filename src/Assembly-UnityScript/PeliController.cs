@@ -6,9 +6,9 @@ using UnityEngine;
 
 public partial class PeliController : MonoBehaviour
 {
-	internal sealed partial class fl : Boo.Lang.GenericGenerator<object>
+	internal sealed partial class TarkastaSpecialOfferGenerator : Boo.Lang.GenericGenerator<object>
 	{
-		internal sealed partial class fm : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class TarkastaSpecialOfferEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -44,23 +44,23 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fn : Boo.Lang.GenericGenerator<object>
+	internal sealed class TarkastaDailyTaskGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal PeliController self_;
 
-		public fn(PeliController self_) { this.self_ = self_; }
+		public TarkastaDailyTaskGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new fo(self_);
+			return new TarkastaDailyTaskEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class fo : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class TarkastaDailyTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal PeliController self_;
 
-			public fo(PeliController self_) { this.self_ = self_; }
+			public TarkastaDailyTaskEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -77,12 +77,12 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fp : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class AvaaDailyRewardsGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal int paivatPutkeen;
 		internal PeliController self_;
 
-		public fp(int paivatPutkeen, PeliController self_)
+		public AvaaDailyRewardsGenerator(int paivatPutkeen, PeliController self_)
 		{
 			this.paivatPutkeen = paivatPutkeen;
 			this.self_ = self_;
@@ -90,11 +90,11 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new fq(paivatPutkeen, self_);
+			return new AvaaDailyRewardsEnumerator(paivatPutkeen, self_);
 		}
 
 		[Serializable]
-		internal sealed class fq : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class AvaaDailyRewardsEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal DailyReward dailyReward;
 			internal LoopClamp tekstiClamp;
@@ -107,7 +107,7 @@ public partial class PeliController : MonoBehaviour
 			internal int paivatPutkeen;
 			internal PeliController self_;
 
-			public fq(int paivatPutkeen, PeliController self_)
+			public AvaaDailyRewardsEnumerator(int paivatPutkeen, PeliController self_)
 			{
 				this.paivatPutkeen = paivatPutkeen;
 				this.self_ = self_;
@@ -167,19 +167,19 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fr : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class DailyRewardsGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController self_;
 
-		public fr(PeliController self_) { this.self_ = self_; }
+		public DailyRewardsGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new fs(self_);
+			return new DailyRewardsEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class fs : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class DailyRewardsEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int bonusTaso;
 			internal int kerroin;
@@ -198,7 +198,7 @@ public partial class PeliController : MonoBehaviour
 			internal LoopClamp tekstiClamp;
 			internal PeliController self_;
 
-			public fs(PeliController self_) { this.self_ = self_; }
+			public DailyRewardsEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -318,23 +318,23 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class ft : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class KaynnistaKerroinAjastinGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController self_;
 
-		public ft(PeliController self_) { this.self_ = self_; }
+		public KaynnistaKerroinAjastinGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new fu(self_);
+			return new KaynnistaKerroinAjastinEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class fu : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class KaynnistaKerroinAjastinEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal PeliController self_;
 
-			public fu(PeliController self_) { this.self_ = self_; }
+			public KaynnistaKerroinAjastinEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -354,23 +354,23 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fv : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class KaynnistaPinoAjastinGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController self_;
 
-		public fv(PeliController self_) { this.self_ = self_; }
+		public KaynnistaPinoAjastinGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new fw(self_);
+			return new KaynnistaPinoAjastinEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class fw : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class KaynnistaPinoAjastinEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal PeliController self_;
 
-			public fw(PeliController self_) { this.self_ = self_; }
+			public KaynnistaPinoAjastinEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -390,12 +390,12 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fx : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class PinoPoisPaaltaGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal int pinoNro;
 		internal PeliController self_;
 
-		public fx(int pinoNro, PeliController self_)
+		public PinoPoisPaaltaGenerator(int pinoNro, PeliController self_)
 		{
 			this.pinoNro = pinoNro;
 			this.self_ = self_;
@@ -403,16 +403,16 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new fy(pinoNro, self_);
+			return new PinoPoisPaaltaEnumerator(pinoNro, self_);
 		}
 
 		[Serializable]
-		internal sealed class fy : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class PinoPoisPaaltaEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int pinoNro;
 			internal PeliController self_;
 
-			public fy(int pinoNro, PeliController self_)
+			public PinoPoisPaaltaEnumerator(int pinoNro, PeliController self_)
 			{
 				this.pinoNro = pinoNro;
 				this.self_ = self_;
@@ -436,13 +436,13 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class fz : Boo.Lang.GenericGenerator<object>
+	internal sealed class LisaaSiivuJaOdotaEttaLadattuGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal long maara;
 		internal int tNro;
 		internal PeliController self_;
 
-		public fz(long maara, int tNro, PeliController self_)
+		public LisaaSiivuJaOdotaEttaLadattuGenerator(long maara, int tNro, PeliController self_)
 		{
 			this.maara = maara;
 			this.tNro = tNro;
@@ -451,17 +451,17 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new ga(maara, tNro, self_);
+			return new LisaaSiivuJaOdotaEttaLadattuEnumerator(maara, tNro, self_);
 		}
 
 		[Serializable]
-		internal sealed class ga : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class LisaaSiivuJaOdotaEttaLadattuEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal long maara;
 			internal int tNro;
 			internal PeliController self_;
 
-			public ga(long maara, int tNro, PeliController self_)
+			public LisaaSiivuJaOdotaEttaLadattuEnumerator(long maara, int tNro, PeliController self_)
 			{
 				this.maara = maara;
 				this.tNro = tNro;
@@ -482,7 +482,7 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class gb : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LisaaSiivuAnimaatioGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal long maara;
 		internal int tNro;
@@ -490,7 +490,7 @@ public partial class PeliController : MonoBehaviour
 		internal float delay;
 		internal PeliController self_;
 
-		public gb(long maara, int tNro, float kesto, float delay, PeliController self_)
+		public LisaaSiivuAnimaatioGenerator(long maara, int tNro, float kesto, float delay, PeliController self_)
 		{
 			this.maara = maara;
 			this.tNro = tNro;
@@ -501,11 +501,11 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new gc(maara, tNro, kesto, delay, self_);
+			return new LisaaSiivuAnimaatioEnumerator(maara, tNro, kesto, delay, self_);
 		}
 
 		[Serializable]
-		internal sealed class gc : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LisaaSiivuAnimaatioEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal float fps;
 			internal float kulunut;
@@ -520,7 +520,7 @@ public partial class PeliController : MonoBehaviour
 			internal float delay;
 			internal PeliController self_;
 
-			public gc(long maara, int tNro, float kesto, float delay, PeliController self_)
+			public LisaaSiivuAnimaatioEnumerator(long maara, int tNro, float kesto, float delay, PeliController self_)
 			{
 				this.maara = maara;
 				this.tNro = tNro;
@@ -567,14 +567,14 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class gd : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LisaaExpAnimaatioGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal long maara;
 		internal float kesto;
 		internal float delay;
 		internal PeliController self_;
 
-		public gd(long maara, float kesto, float delay, PeliController self_)
+		public LisaaExpAnimaatioGenerator(long maara, float kesto, float delay, PeliController self_)
 		{
 			this.maara = maara;
 			this.kesto = kesto;
@@ -584,11 +584,11 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new ge(maara, kesto, delay, self_);
+			return new LisaaExpAnimaatioEnumerator(maara, kesto, delay, self_);
 		}
 
 		[Serializable]
-		internal sealed class ge : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LisaaExpAnimaatioEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal float fps;
 			internal float kulunut;
@@ -602,7 +602,7 @@ public partial class PeliController : MonoBehaviour
 			internal float delay;
 			internal PeliController self_;
 
-			public ge(long maara, float kesto, float delay, PeliController self_)
+			public LisaaExpAnimaatioEnumerator(long maara, float kesto, float delay, PeliController self_)
 			{
 				this.maara = maara;
 				this.kesto = kesto;
@@ -646,14 +646,14 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class gf : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LisaaSeteliAnimaatioGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal int maara;
 		internal float kesto;
 		internal float delay;
 		internal PeliController self_;
 
-		public gf(int maara, float kesto, float delay, PeliController self_)
+		public LisaaSeteliAnimaatioGenerator(int maara, float kesto, float delay, PeliController self_)
 		{
 			this.maara = maara;
 			this.kesto = kesto;
@@ -663,11 +663,11 @@ public partial class PeliController : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new gg(maara, kesto, delay, self_);
+			return new LisaaSeteliAnimaatioEnumerator(maara, kesto, delay, self_);
 		}
 
 		[Serializable]
-		internal sealed class gg : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LisaaSeteliAnimaatioEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int lisatty;
 			internal float kulunut;
@@ -680,7 +680,7 @@ public partial class PeliController : MonoBehaviour
 			internal float delay;
 			internal PeliController self_;
 
-			public gg(int maara, float kesto, float delay, PeliController self_)
+			public LisaaSeteliAnimaatioEnumerator(int maara, float kesto, float delay, PeliController self_)
 			{
 				this.maara = maara;
 				this.kesto = kesto;
@@ -746,24 +746,24 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class gh : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class SoitaAantaGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController self_;
 
-		public gh(PeliController self_) { this.self_ = self_; }
+		public SoitaAantaGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new gi(self_);
+			return new SoitaAantaEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class gi : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class SoitaAantaEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int i;
 			internal PeliController self_;
 
-			public gi(PeliController self_) { this.self_ = self_; }
+			public SoitaAantaEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -790,26 +790,26 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class gl : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LevelTarkasteluGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController self_;
 
-		public gl(PeliController self_) { this.self_ = self_; }
+		public LevelTarkasteluGenerator(PeliController self_) { this.self_ = self_; }
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new gm(self_);
+			return new LevelTarkasteluEnumerator(self_);
 		}
 
 		[Serializable]
-		internal sealed class gm : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LevelTarkasteluEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal long seuraavaLevelExp;
 			internal long levelExp;
 			internal string boostTeksti;
 			internal PeliController self_;
 
-			public gm(PeliController self_) { this.self_ = self_; }
+			public LevelTarkasteluEnumerator(PeliController self_) { this.self_ = self_; }
 
 			public override bool MoveNext()
 			{
@@ -845,13 +845,13 @@ public partial class PeliController : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class gn : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class OstaTavaraGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal int aod;
 		internal int aoe;
 		internal PeliController aof;
 
-		public gn(int nro, int tyyppiNro, PeliController self_)
+		public OstaTavaraGenerator(int nro, int tyyppiNro, PeliController self_)
 		{
 			aod = nro;
 			aoe = tyyppiNro;

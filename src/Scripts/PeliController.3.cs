@@ -13,7 +13,7 @@ using UnityScript.Lang;
 
 	public partial class PeliController : MonoBehaviour
 	{
-		internal sealed partial class gn : GenericGenerator<WaitForSeconds>
+		internal sealed partial class OstaTavaraGenerator : GenericGenerator<WaitForSeconds>
 		{
 			public override IEnumerator<WaitForSeconds> GetEnumerator()
 			{
@@ -872,13 +872,13 @@ using UnityScript.Lang;
 		}
 
 		[Serializable]
-		internal sealed partial class hb : GenericGenerator<object>
+		internal sealed partial class LopetaStackerGenerator : GenericGenerator<object>
 		{
 			internal long _voitto;
 
 			internal PeliController _self;
 
-			public hb(long voitto, PeliController self_)
+			public LopetaStackerGenerator(long voitto, PeliController self_)
 			{
 				_voitto = voitto;
 				_self = self_;
@@ -886,11 +886,11 @@ using UnityScript.Lang;
 
 			public override IEnumerator<object> GetEnumerator()
 			{
-				return new hc(_voitto, _self);
+				return new Enumerator(_voitto, _self);
 			}
 
 			[Serializable]
-			internal sealed partial class hc : GenericGeneratorEnumerator<object>, IEnumerator
+			internal sealed partial class Enumerator : GenericGeneratorEnumerator<object>, IEnumerator
 			{
 				internal bool _onCoins;
 
@@ -900,7 +900,7 @@ using UnityScript.Lang;
 
 				internal PeliController _self;
 
-				public hc(long voitto, PeliController self_)
+				public Enumerator(long voitto, PeliController self_)
 				{
 					_voitto = voitto;
 					_self = self_;

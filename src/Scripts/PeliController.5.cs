@@ -77,7 +77,7 @@ public partial class PeliController : MonoBehaviour
 	
 	public virtual IEnumerator AloitaMainTask()
 	{
-		return new fd(this).GetEnumerator();
+		return new AloitaMainTaskGenerator(this).GetEnumerator();
 	}
 	
 	public virtual int HaeTaskIndVastaavallaID(int tallennettuInd, string id)
@@ -149,7 +149,7 @@ public partial class PeliController : MonoBehaviour
 	
 	public virtual IEnumerator AvaaUusiSidetaskIkkuna()
 	{
-		return new ff(this).GetEnumerator();
+		return new AvaaUusiSidetaskIkkunaGenerator(this).GetEnumerator();
 	}
 	
 	// Taskin tuonut ohikulkija kyllastyi odottamaan
@@ -211,13 +211,13 @@ public partial class PeliController : MonoBehaviour
 	
 	public virtual IEnumerator PeruSuoritettavaTask(int nro)
 	{
-		return new fh(nro, this).GetEnumerator();
+		return new PeruSuoritettavaTaskGenerator(nro, this).GetEnumerator();
 	}
 	
 	// Taskin kohtaa painettu tehtavaikkunassa: suoritettu otetaan, muuten naytetaan tiedot
 	public virtual IEnumerator TarkasteleSuoritettavaaTaskia(int nro)
 	{
-		return new fj(nro, this).GetEnumerator();
+		return new TarkasteleSuoritettavaaTaskiaGenerator(nro, this).GetEnumerator();
 	}
 	
 	// Main task vaihtuu seuraavaan, side ja paivan task poistuvat

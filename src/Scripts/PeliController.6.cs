@@ -146,11 +146,11 @@ public partial class PeliController : MonoBehaviour
 		}
 	}
 
-	internal sealed partial class et // AloitaTutorialNuolenSaato
+	internal sealed partial class AloitaTutorialNuolenSaatoGenerator // AloitaTutorialNuolenSaato
 	{
 		internal PeliController controller;
 
-		public et(PeliController self_) {
+		public AloitaTutorialNuolenSaatoGenerator(PeliController self_) {
 			controller = self_;
 		}
 
@@ -158,7 +158,7 @@ public partial class PeliController : MonoBehaviour
 			return new KopioEnumerator<WaitForSeconds>(controller.AloitaTutorialNuolenSaato());
 		}
 
-		internal sealed partial class eu
+		internal sealed partial class AloitaTutorialNuolenSaatoEnumerator
 		{
 			internal PeliController aja;
 			internal float aiy;
@@ -166,9 +166,9 @@ public partial class PeliController : MonoBehaviour
 		}
 	}
 
-	internal sealed partial class hb // LopetaStacker
+	internal sealed partial class LopetaStackerGenerator // LopetaStacker
 	{
-		internal sealed partial class hc
+		internal sealed partial class Enumerator
 		{
 			KopioEnumerator<object> _kopio;
 

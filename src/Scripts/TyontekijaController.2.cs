@@ -253,7 +253,7 @@ public partial class TyontekijaController : MonoBehaviour
 
 	public virtual IEnumerator PaivitaKoulutuksessa()
 	{
-		return new ns(this).GetEnumerator();
+		return new PaivitaKoulutuksessaGenerator(this).GetEnumerator();
 	}
 
 	// the library's choice panel: the chosen worker and the prices of the studies

@@ -8,9 +8,9 @@ using Random = UnityEngine.Random;
 
 public partial class PeliController : MonoBehaviour
 {
-	internal sealed partial class et : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class AloitaTutorialNuolenSaatoGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class eu : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class AloitaTutorialNuolenSaatoEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -183,25 +183,25 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class ev : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class AloitaTutorialInputinTarkistaminenGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController controller;
 		
-		public ev(PeliController self_)
+		public AloitaTutorialInputinTarkistaminenGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.ev.ew(controller);
+			return new PeliController.AloitaTutorialInputinTarkistaminenGenerator.AloitaTutorialInputinTarkistaminenEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class ew : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class AloitaTutorialInputinTarkistaminenEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal PeliController controller;
-			public ew(PeliController self_)
+			public AloitaTutorialInputinTarkistaminenEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -228,25 +228,25 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class ex : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class TarkasteleTaskiaGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController controller;
 		
-		public ex(PeliController self_)
+		public TarkasteleTaskiaGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.ex.ey(controller);
+			return new PeliController.TarkasteleTaskiaGenerator.TarkasteleTaskiaEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class ey : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class TarkasteleTaskiaEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal PeliController controller;
-			public ey(PeliController self_)
+			public TarkasteleTaskiaEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -290,25 +290,25 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class ez : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class AloitetaankoTaskGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController controller;
 		
-		public ez(PeliController self_)
+		public AloitetaankoTaskGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.ez.fa(controller);
+			return new PeliController.AloitetaankoTaskGenerator.AloitetaankoTaskEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fa : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class AloitetaankoTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal PeliController controller;
-			public fa(PeliController self_)
+			public AloitetaankoTaskEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -360,22 +360,22 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class fb : Boo.Lang.GenericGenerator<object>
+	internal sealed class TaskSuoritettuGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal PeliController controller;
 		
-		public fb(PeliController self_)
+		public TaskSuoritettuGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new PeliController.fb.fc(controller);
+			return new PeliController.TaskSuoritettuGenerator.TaskSuoritettuEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fc : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		internal sealed class TaskSuoritettuEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
 		{
 			internal int[] rahaPalkinnot;
 			internal bool toinenValuutta;
@@ -384,7 +384,7 @@ public partial class PeliController : MonoBehaviour
 			internal int taskeja;
 			internal PeliController controller;
 			
-			public fc(PeliController self_)
+			public TaskSuoritettuEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -481,28 +481,28 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class fd : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class AloitaMainTaskGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController controller;
 		
-		public fd(PeliController self_)
+		public AloitaMainTaskGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.fd.fe(controller);
+			return new PeliController.AloitaMainTaskGenerator.AloitaMainTaskEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fe : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class AloitaMainTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal SuoritettavaTask task;
 			internal long tavoite;
 			internal PeliController controller;
 			
-			public fe(PeliController self_)
+			public AloitaMainTaskEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -603,26 +603,26 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class ff : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class AvaaUusiSidetaskIkkunaGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal PeliController controller;
 		
-		public ff(PeliController self_)
+		public AvaaUusiSidetaskIkkunaGenerator(PeliController self_)
 		{
 			controller = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.ff.fg(controller);
+			return new PeliController.AvaaUusiSidetaskIkkunaGenerator.AvaaUusiSidetaskIkkunaEnumerator(controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fg : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class AvaaUusiSidetaskIkkunaEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal long tavoite;
 			internal PeliController controller;
-			public fg(PeliController self_)
+			public AvaaUusiSidetaskIkkunaEnumerator(PeliController self_)
 			{
 				controller = self_;
 			}
@@ -668,12 +668,12 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class fh : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class PeruSuoritettavaTaskGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal int nro;
 		internal PeliController controller;
 		
-		public fh(int _nro, PeliController self_)
+		public PeruSuoritettavaTaskGenerator(int _nro, PeliController self_)
 		{
 			nro = _nro;
 			controller = self_;
@@ -681,15 +681,15 @@ public partial class PeliController : MonoBehaviour
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.fh.fi(nro, controller);
+			return new PeliController.PeruSuoritettavaTaskGenerator.PeruSuoritettavaTaskEnumerator(nro, controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fi : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class PeruSuoritettavaTaskEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal int nro;
 			internal PeliController controller;
-			public fi(int _nro, PeliController self_)
+			public PeruSuoritettavaTaskEnumerator(int _nro, PeliController self_)
 			{
 				nro = _nro;
 				controller = self_;
@@ -728,12 +728,12 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class fj : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class TarkasteleSuoritettavaaTaskiaGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal object nro;
 		internal PeliController controller;
 		
-		public fj(object _nro, PeliController self_)
+		public TarkasteleSuoritettavaaTaskiaGenerator(object _nro, PeliController self_)
 		{
 			nro = _nro;
 			controller = self_;
@@ -741,15 +741,15 @@ public partial class PeliController : MonoBehaviour
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new PeliController.fj.fk(nro, controller);
+			return new PeliController.TarkasteleSuoritettavaaTaskiaGenerator.TarkasteleSuoritettavaaTaskiaEnumerator(nro, controller);
 		}
 
 		[System.Serializable]
-		internal sealed class fk : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class TarkasteleSuoritettavaaTaskiaEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal object nro;
 			internal PeliController controller;
-			public fk(object _nro, PeliController self_)
+			public TarkasteleSuoritettavaaTaskiaEnumerator(object _nro, PeliController self_)
 			{
 				nro = _nro;
 				controller = self_;
@@ -796,25 +796,25 @@ public partial class PeliController : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed partial class fl : Boo.Lang.GenericGenerator<object>
+	internal sealed partial class TarkastaSpecialOfferGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal PeliController akd;
 		
-		public fl(PeliController self_)
+		public TarkastaSpecialOfferGenerator(PeliController self_)
 		{
 			akd = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new PeliController.fl.fm(akd);
+			return new PeliController.TarkastaSpecialOfferGenerator.TarkastaSpecialOfferEnumerator(akd);
 		}
 
 		[System.Serializable]
-		internal sealed partial class fm : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		internal sealed partial class TarkastaSpecialOfferEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
 		{
 			internal PeliController ake;
-			public fm(PeliController self_)
+			public TarkastaSpecialOfferEnumerator(PeliController self_)
 			{
 				ake = self_;
 			}

@@ -65,18 +65,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ns : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaKoulutuksessaGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public ns(TyontekijaController self_)
+        public PaivitaKoulutuksessaGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.ns.Enumerator(controller);
+            return new TyontekijaController.PaivitaKoulutuksessaGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -137,18 +137,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class nu : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaAikaGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public nu(TyontekijaController self_)
+        public PaivitaAikaGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.nu.Enumerator(controller);
+            return new TyontekijaController.PaivitaAikaGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -224,18 +224,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class nw : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaKavellaanGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public nw(TyontekijaController self_)
+        public PaivitaKavellaanGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.nw.Enumerator(controller);
+            return new TyontekijaController.PaivitaKavellaanGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -307,18 +307,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ny : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaLevataanGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public ny(TyontekijaController self_)
+        public PaivitaLevataanGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.ny.Enumerator(controller);
+            return new TyontekijaController.PaivitaLevataanGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -379,18 +379,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class oa : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaTarkasteluGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public oa(TyontekijaController self_)
+        public PaivitaTarkasteluGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.oa.Enumerator(controller);
+            return new TyontekijaController.PaivitaTarkasteluGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -482,18 +482,18 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class oc : GenericGenerator<WaitForSeconds>
+    internal sealed class PaivitaTyoObjenTietojaGenerator : GenericGenerator<WaitForSeconds>
     {
         internal TyontekijaController controller;
 
-        public oc(TyontekijaController self_)
+        public PaivitaTyoObjenTietojaGenerator(TyontekijaController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.oc.Enumerator(controller);
+            return new TyontekijaController.PaivitaTyoObjenTietojaGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -549,12 +549,12 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class oe : GenericGenerator<WaitForSeconds>
+    internal sealed class ValmisViestiJonoGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int nro;
         internal TyontekijaController controller;
 
-        public oe(int nro, TyontekijaController self_)
+        public ValmisViestiJonoGenerator(int nro, TyontekijaController self_)
         {
             this.nro = nro;
             controller = self_;
@@ -562,7 +562,7 @@ public partial class TyontekijaController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.oe.Enumerator(nro, controller);
+            return new TyontekijaController.ValmisViestiJonoGenerator.Enumerator(nro, controller);
         }
 
         [Serializable]
@@ -597,12 +597,12 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class og : GenericGenerator<WaitForSeconds>
+    internal sealed class ValmisViestiGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int nro;
         internal TyontekijaController controller;
 
-        public og(int nro, TyontekijaController self_)
+        public ValmisViestiGenerator(int nro, TyontekijaController self_)
         {
             this.nro = nro;
             controller = self_;
@@ -610,7 +610,7 @@ public partial class TyontekijaController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.og.Enumerator(nro, controller);
+            return new TyontekijaController.ValmisViestiGenerator.Enumerator(nro, controller);
         }
 
         [Serializable]
@@ -655,12 +655,12 @@ public partial class TyontekijaController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class oi : GenericGenerator<WaitForSeconds>
+    internal sealed class LepoViestiJonoGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int nro;
         internal TyontekijaController controller;
 
-        public oi(int nro, TyontekijaController self_)
+        public LepoViestiJonoGenerator(int nro, TyontekijaController self_)
         {
             this.nro = nro;
             controller = self_;
@@ -668,7 +668,7 @@ public partial class TyontekijaController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new TyontekijaController.oi.Enumerator(nro, controller);
+            return new TyontekijaController.LepoViestiJonoGenerator.Enumerator(nro, controller);
         }
 
         [Serializable]
