@@ -1,6 +1,6 @@
 using System;
 
-// Achievement numbers by name; MovieDate = 5 ("käyty elokuvissa", Scripts/PeliController.2.cs).
+// Achievement numbers by name; MovieDate = 5 ("käyty elokuvissa", PeliController.CameraPrestigeAndAchievements.cs).
 [Serializable]
 public enum AchIndeksit {
     MovieDate = 5

@@ -1,7 +1,7 @@
 using System;
 
 // Achievement numbers for PeliController.AsetaAchievement(int), as its numeric twin
-// TarkistaAchievementit (Scripts/PeliController.2.cs) sends them.
+// TarkistaAchievementit (PeliController.CameraPrestigeAndAchievements.cs) sends them.
 [Serializable]
 public enum Achievements {
     IM_RICH = 0,

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// The time the player was away and the day change (PeliController.6.cs, UNBAika), on a clock of the test's own.
+// The time the player was away and the day change (PeliController.ClockAndDayChange.cs, UNBAika), on a clock of the test's own.
 public class AikaTests
 {
 	public class TestiKello : UNBAika
