@@ -52,33 +52,33 @@ public class MusicManager : MonoBehaviour
         Component[] a = GetComponents(typeof(AudioSource));
         
         // These are in the exact order you have to have them in the scene
-        mainMusic = (AudioSource)(object)a[0];
-        kolikonHeitto = (AudioSource)(object)a[1];
-        cashRegister = (AudioSource)(object)a[2];
-        kolikkoMaasta = (AudioSource)(object)a[3];
-        buttonSound1 = (AudioSource)(object)a[4];
-        buttonSound2 = (AudioSource)(object)a[5];
-        powerupSound = (AudioSource)(object)a[6];
-        levelupSound1 = (AudioSource)(object)a[7];
-        notification1 = (AudioSource)(object)a[8];
-        levelupSound2 = (AudioSource)(object)a[9];
-        switchSound = (AudioSource)(object)a[10];
-        notification2 = (AudioSource)(object)a[11];
-        kolikkohaltuun = (AudioSource)(object)a[12];
-        rahasakkiSound = (AudioSource)(object)a[13];
-        notification3 = (AudioSource)(object)a[14];
-        message1 = (AudioSource)(object)a[16];
-        carStart = (AudioSource)(object)a[17];
-        sakinheitto = (AudioSource)(object)a[18];
-        cashRegisterLong = (AudioSource)(object)a[19];
-        palkinto1 = (AudioSource)(object)a[20];
-        rewardSound1 = (AudioSource)(object)a[21];
-        coinIncrementLoop = (AudioSource)(object)a[22];
-        coinsSplashSound = (AudioSource)(object)a[23];
-        menuSound1 = (AudioSource)(object)a[24];
-        bussiLevelUp = (AudioSource)(object)a[25];
-        begChatSearching = (AudioSource)(object)a[26];
-        loppuMusiikki = (AudioSource)(object)a[15];
+        mainMusic = (AudioSource)a[0];
+        kolikonHeitto = (AudioSource)a[1];
+        cashRegister = (AudioSource)a[2];
+        kolikkoMaasta = (AudioSource)a[3];
+        buttonSound1 = (AudioSource)a[4];
+        buttonSound2 = (AudioSource)a[5];
+        powerupSound = (AudioSource)a[6];
+        levelupSound1 = (AudioSource)a[7];
+        notification1 = (AudioSource)a[8];
+        levelupSound2 = (AudioSource)a[9];
+        switchSound = (AudioSource)a[10];
+        notification2 = (AudioSource)a[11];
+        kolikkohaltuun = (AudioSource)a[12];
+        rahasakkiSound = (AudioSource)a[13];
+        notification3 = (AudioSource)a[14];
+        message1 = (AudioSource)a[16];
+        carStart = (AudioSource)a[17];
+        sakinheitto = (AudioSource)a[18];
+        cashRegisterLong = (AudioSource)a[19];
+        palkinto1 = (AudioSource)a[20];
+        rewardSound1 = (AudioSource)a[21];
+        coinIncrementLoop = (AudioSource)a[22];
+        coinsSplashSound = (AudioSource)a[23];
+        menuSound1 = (AudioSource)a[24];
+        bussiLevelUp = (AudioSource)a[25];
+        begChatSearching = (AudioSource)a[26];
+        loppuMusiikki = (AudioSource)a[15];
         
         if (!PlayerPrefs.HasKey("edellinenPaiva"))
         {

@@ -65,7 +65,7 @@ public class LoopClamp : MonoBehaviour
         }
         if (kaytaVaria)
         {
-            if ((UnityEngine.Object)(SpriteRenderer)(object)GetComponent(typeof(SpriteRenderer)) != (UnityEngine.Object)null)
+            if (GetComponent(typeof(SpriteRenderer)) != null)
             {
                 rend = gameObject.GetComponent<SpriteRenderer>();
                 tyyppi = Tyypit2.sprite;
@@ -73,7 +73,7 @@ public class LoopClamp : MonoBehaviour
             }
             else
             {
-                if ((UnityEngine.Object)(TextMesh)(object)GetComponent(typeof(TextMesh)) != (UnityEngine.Object)null)
+                if (GetComponent(typeof(TextMesh)) != null)
                 {
                     rend2 = gameObject.GetComponent<TextMesh>();
                     tyyppi = Tyypit2.teksti;
@@ -105,12 +105,12 @@ public class LoopClamp : MonoBehaviour
             {
                 if (kiihtyvyys == 0)
                 {
-                    timer = Mathf.Clamp(timer + Time.deltaTime * nopeus, (float)0, 1f);
+                    timer = Mathf.Clamp(timer + Time.deltaTime * nopeus, 0f, 1f);
                 }
                 else
                 {
                     kiihtyvyysKerroin += kiihtyvyys * Time.deltaTime;
-                    timer = Mathf.Clamp(timer + Time.deltaTime * (nopeus + kiihtyvyysKerroin), (float)0, 1f);
+                    timer = Mathf.Clamp(timer + Time.deltaTime * (nopeus + kiihtyvyysKerroin), 0f, 1f);
                 }
                 if (kaytaLiiketta)
                 {
@@ -147,7 +147,7 @@ public class LoopClamp : MonoBehaviour
             }
             else
             {
-                timer = Mathf.Clamp(timer + Time.deltaTime * nopeus, (float)0, 1f);
+                timer = Mathf.Clamp(timer + Time.deltaTime * nopeus, 0f, 1f);
                 pehmeaAika = Mathf.Sqrt(timer);
                 if (kaytaLiiketta)
                 {
@@ -165,7 +165,7 @@ public class LoopClamp : MonoBehaviour
             {
                 if (linearLiike)
                 {
-                    timer = Mathf.Clamp(timer - Time.deltaTime * nopeus, (float)0, 1f);
+                    timer = Mathf.Clamp(timer - Time.deltaTime * nopeus, 0f, 1f);
                     if (kaytaLiiketta)
                     {
                         myTransform.localPosition = Vector3.Lerp(kohta2, kohta1, timer);

@@ -11,7 +11,7 @@ public class KaveriTimer : MonoBehaviour
 
     public virtual void Awake() 
     {
-        friendsControl = (FriendsControl)(object)GameObject.Find("FriendControl").GetComponent(typeof(FriendsControl));
+        friendsControl = (FriendsControl)GameObject.Find("FriendControl").GetComponent(typeof(FriendsControl));
     }
 
     public virtual void Init(string _key, int _aikaaJaljella) 
@@ -35,14 +35,14 @@ public class KaveriTimer : MonoBehaviour
         friendsControl.OnTimerValmis(key);
         inited = false;
         PlayerPrefs.DeleteKey(key);
-        Destroy((UnityEngine.Object)this);
+        Destroy(this);
     }
 
     public virtual void TallennaTiedot() 
     {
         if (!inited)
         {
-            Debug.LogWarning((object)"Timer not inited!");
+            Debug.LogWarning("Timer not inited!");
             return;
         }
         PlayerPrefs.SetInt(key, aikaaJaljella);
