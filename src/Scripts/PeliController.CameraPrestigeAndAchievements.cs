@@ -382,7 +382,7 @@ public partial class PeliController:MonoBehaviour{
 			musicManager.OdotaJaAloitaMusiikkiAlusta(); //jos ei ollut alussa mutella, aloitetaan musiikki
 			musicManager.AsetaMusiikki(1); //aloitetaan tausta musiikki
 		}
-		AsetaAchievement(5); //käyty elokuvissa
+		AsetaAchievement((int)AchIndeksit.MovieDate); //käyty elokuvissa
 		for(int i = 0; i < elokuva.Length; i++){ //käydään läpi
 			if(PlayerPrefs.HasKey("ElokuvaKayty" + i) == false){ //jokin elokuva käymättä
 				break;
