@@ -267,7 +267,7 @@ public class CoinsShopTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Ymparistolevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SWIndeksi"));
 		Assert.True(pc.mustaPalkkiControl.mainObjt.activeSelf);
-		Assert.Same(pc.paikka[1].sprite, Game.Get<SpriteRenderer>("YmparistoTausta").sprite);
+		Assert.Same(pc.OnkoYo() ? pc.paikka[1].yoSprite : pc.paikka[1].sprite, Game.Get<SpriteRenderer>("YmparistoTausta").sprite); // the night background from 22 to 6
 		Engine.Run(8f);
 		Assert.False(pc.mustaPalkkiControl.mainObjt.activeSelf);
 		Assert.StartsWith("You bought the motel!", Teksti("Ikkuna/tausta_teksti"));
@@ -313,7 +313,7 @@ public class CoinsShopTests
 
 		Assert.Equal(1, PlayerPrefs.GetInt("SWIndeksi"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SWIndeksi2"));
-		Assert.Same(pc.paikka[1].sprite, Game.Get<SpriteRenderer>("YmparistoTausta").sprite);
+		Assert.Same(pc.OnkoYo() ? pc.paikka[1].yoSprite : pc.paikka[1].sprite, Game.Get<SpriteRenderer>("YmparistoTausta").sprite); // the night background from 22 to 6
 		Assert.Equal(2, pc.ymparistolevel);
 	}
 
