@@ -14,18 +14,21 @@ public static class Tietoja {
 
 	// ------------------------------------------------------------------ Long PlayerPrefsiin
 
-	// PlayerPrefs has only int: the long is kept as two ints, as xx.cs tried out. The remainder
-	// under the key itself (so HasKey(key) and old int saves still work), the billions under key+"Kertomat".
+	// PlayerPrefs has only int: the long is kept in ints, as xx.cs tried out. The remainder under
+	// the key itself (so HasKey(key) and old int saves still work), the billions under key+"Kertomat",
+	// and the billions of billions, which no int of billions holds, under key+"Triljoonat".
 	public static void TallennaLong(string avain, long arvo) {
-		int kertomat = (int)(arvo / miljardi);
+		long kertomat = arvo / miljardi;
 		int ylijaama = (int)(arvo - (long)miljardi * kertomat);
 		PlayerPrefs.SetInt(avain, ylijaama);
-		PlayerPrefs.SetInt(avain + "Kertomat", kertomat);
+		PlayerPrefs.SetInt(avain + "Kertomat", (int)(kertomat % miljardi));
+		PlayerPrefs.SetInt(avain + "Triljoonat", (int)(kertomat / miljardi));
 	}
 
 	public static long LataaLong(string avain) {
 		long tulos = PlayerPrefs.GetInt(avain);
 		tulos += (long)miljardi * PlayerPrefs.GetInt(avain + "Kertomat");
+		tulos += (long)miljardi * miljardi * PlayerPrefs.GetInt(avain + "Triljoonat");
 		return tulos;
 	}
 

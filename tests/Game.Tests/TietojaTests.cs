@@ -58,18 +58,20 @@ public class TietojaTests
 	}
 
 	[Fact]
-	public void LongSurvivesSaveAndLoadInTwoInts()
+	public void LongSurvivesSaveAndLoadInInts()
 	{
 		string tiedosto = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", tiedosto);
 		PlayerPrefs.Load();
 		Tietoja.TallennaLong("Slices", 12345678901234L);
 		Tietoja.TallennaLong("TaskPisteet1", -3000000007L);
+		Tietoja.TallennaLong("RahaaKaytetty", 3000000000000000001L); // more billions than an int holds
 		PlayerPrefs.SetInt("Exp", 5000); // a save from before, a plain int
 		PlayerPrefs.Save();
 		PlayerPrefs.Load();
 		Assert.Equal(12345678901234L, Tietoja.LataaLong("Slices"));
 		Assert.Equal(-3000000007L, Tietoja.LataaLong("TaskPisteet1"));
+		Assert.Equal(3000000000000000001L, Tietoja.LataaLong("RahaaKaytetty"));
 		Assert.Equal(5000L, Tietoja.LataaLong("Exp"));
 		Assert.True(PlayerPrefs.HasKey("Slices"));
 		Assert.Equal(0L, Tietoja.LataaLong("EiOle"));
